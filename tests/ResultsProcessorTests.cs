@@ -1,0 +1,43 @@
+using System;
+using Xunit;
+
+namespace AcuVis2.Tests
+{
+    public class ResultsProcessorTests
+    {
+        const int Start = 30000;
+        const double Step = 75;
+
+        // A sweep as the sensor sends it: per point, six (Re, Im) pairs in path order AB, CB, CA, BA, BC, AC,
+        // each path one resonance at the frequency ResultsProcessor expects for the material temperature.
+        internal static int[] Sweep(int materialTemp, double[] peakMagnitudes, double peakShiftHz = 0)
+        {
+            double peak = Math.Round(331.45 * Math.Sqrt((materialTemp + 273.15) / 273.15) / 0.0097) + peakShiftHz;
+            int points = (int)((peak + 1500 - Start) / Step) + 1;
+            var nums = new int[points * 12];
+            for (int p = 0; p < points; p++)
+            {
+                double f = Start + p * Step, x = (f - peak) / 300.0;
+                for (int path = 0; path < 6; path++)
+                {
+                    double mag = peakMagnitudes[path] / (1 + x * x) * 5700000, phase = Math.Atan(x);
+                    nums[p * 12 + path * 2] = (int)(mag * Math.Cos(phase));
+                    nums[p * 12 + path * 2 + 1] = (int)(mag * Math.Sin(phase));
+                }
+            }
+            return nums;
+        }
+
+        [Fact]
+        public void HealthySweepPassesAndWeakPeakFailsNamingTheRule()
+        {
+            var processor = new ResultsProcessor();
+            Assert.True(processor.CheckResults(Sweep(20, new[] { 1.0, 1.0, 1.0, 1.0, 1.0, 1.0 }), false, Start, Step, 20), processor.FailedResultSummary);
+            Assert.Equal("", processor.FailedResultSummary);
+
+            // CA (the third pair of the frame) answers at half strength.
+            Assert.False(processor.CheckResults(Sweep(20, new[] { 1.0, 1.0, 0.4, 1.0, 1.0, 1.0 }), false, Start, Step, 20));
+            Assert.Contains("CA: Main peak too low", processor.FailedResultSummary);
+        }
+    }
+}
