@@ -12,9 +12,7 @@ using System.Globalization;
 
 using Encryption;
 
-using RJH.SimpleFileDialog;
 
-using AcuVis2.GoLive;
 using AcuVis2.MoreForms;
 using System.Diagnostics;
 
@@ -789,7 +787,7 @@ namespace AcuVis2
             Progress p = new Progress(this, true);
             p.lblActivityDescription.Text = Local_Resource.GetString("lgx_Collecting_sensor_information_");
             objFormSensorCommand = new frmSensorCommand();
-            objFormSensorCommand.SI = this.SI;
+            objFormSensorCommand.SI = SI;
 
             objFormSensorCommand.hostCommands.RemoveExceptForThisSensor(SI, false);
 

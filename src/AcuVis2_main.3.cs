@@ -945,8 +945,6 @@ namespace AcuVis2
             objFormSensorCommand.PopulateCommandList(lvCommands, 0, commandString);
         }
 
-        FThostCommand selectedCommand;
-
         /// <summary>
         /// Occurs when command text box edited.  This function restructures what has been
         /// entered and checks the validity.  Function isn't complete.

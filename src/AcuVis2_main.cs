@@ -13,7 +13,6 @@ using System.Runtime.ConstrainedExecution;
 using System.Reflection;
 using System.Resources;
 using Infralution.Localization;
-using AcuVis2.ComponentParts;
 
 namespace AcuVis2
 {
@@ -54,6 +53,14 @@ namespace AcuVis2
 		public const bool DEV = false;
 
 		bool finalClosing;
+		internal bool UCTloaded;
+		bool flop, ignoreTxtCommand_TextChanged, nodeSelect, blockProcessPercent;
+		const int WM_DEVICECHANGE = 0x0219;
+		const int DBT_DEVICEREMOVECOMPLETE = 0x8004;
+		int scale = 50;
+		const int interval = 10;
+		System.Globalization.NumberStyles param2 = System.Globalization.NumberStyles.AllowDecimalPoint;
+		System.Globalization.CultureInfo param3 = System.Globalization.CultureInfo.InvariantCulture;
 
 		public AcuVis2_main()
 		{

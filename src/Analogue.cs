@@ -1,7 +1,5 @@
 namespace AcuVis2
 {
-    using AcuVis2.Dials;
-    using Gill;
     using System;
     using System.Drawing;
     using System.Drawing.Drawing2D;

@@ -584,7 +584,7 @@ namespace AcuVis2
 
                     }
 
-                    WarningsForm.RecordInfo(WarningsForm.RecordDataType.Sensor_state, Sensor_USB.BaudRate.ToString());
+                    WarningsForm.RecordInfo(WarningsForm.RecordDataType.Baud_rate, Sensor_USB.BaudRate.ToString());
 
                     AcuVis2_main.RecordSensorOutputMode();
 

@@ -3,7 +3,6 @@ namespace AcuVis2
     using System;
     using System.Drawing;
     using System.Linq;
-    using Gill;
 
     public partial class AcuVis2_main
     {
