@@ -24,7 +24,7 @@ namespace AcuVis2
         void btn_UpdateAnalogueLoopWindSpeedScale(Object sender, EventArgs e)
         {
 
-            string speedRange = cbSpeedRangeOptions.SelectedItem.ToString();
+            string speedRange = cbSpeedRangeOptions.Text;
 
             // Takes the digits after the first '-' and skips spaces and any further '-'. A range
             // reading "0 - 50 m/s" yields 50. Text without a '-' yields 0, and the handler returns
@@ -68,11 +68,11 @@ namespace AcuVis2
 
             string limit_loop = Sensor_USB.Query("CL?");
 
-            // Only the second character of the CL? reply is replaced. The reply must have at least
-            // five characters, or Substring throws. A single hex digit keeps the reply's length,
-            // and that holds for ranges up to 104.
+            // Only the second character of the CL? reply is replaced, and only in a reply of at
+            // least five characters; a shorter one is not sent below. A single hex digit keeps the
+            // reply's length, and that holds for ranges up to 104.
             string HexValue = current.ToString("X").Trim();
-            limit_loop = limit_loop.Substring(0, 1) + HexValue + limit_loop.Substring(2, 3);
+            if (limit_loop.Length > 4) limit_loop = limit_loop.Substring(0, 1) + HexValue + limit_loop.Substring(2, 3);
 
             // send it off.
             if (limit_loop.Length > 4)
@@ -479,6 +479,7 @@ namespace AcuVis2
             {
                 // must be disconnected but could have fallen through here without anything else being triggered
                 SetupNotConnectedDisplay();
+                wind_polling_loop_active = false;
             }
             else // user has clicked another tab, so turn on the analog current loops. 
             {
@@ -831,7 +832,8 @@ namespace AcuVis2
 
             // The status block follows all command rows, and its out flag drives the warnings
             // below.
-            d.Append(Sensor_USB.GetStatus(out bool FailedSelfCheck));
+            d.Append(Sensor_USB.GetStatus(out bool PassedSelfCheck));
+            bool FailedSelfCheck = !PassedSelfCheck;
 
             p.progressProgressBar.Value = p.progressProgressBar.Maximum;
             Application.DoEvents();

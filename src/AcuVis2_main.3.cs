@@ -90,6 +90,8 @@ namespace AcuVis2
                     txtCommand.SelectionLength = 0;
                 }
 
+                // The box now holds the chosen command, not the one executed last.
+                commandWasJustExecuted = false;
                 ignoreTxtCommand_TextChanged = false;
                 txtCommand_TextChanged(this, null);
                 FillCommandInfo(tcmd);
@@ -382,6 +384,9 @@ namespace AcuVis2
                 else
                     tabControl1.SelectedTab = tabWindSpeedAndDirection;
                 tabControl1.SelectedTab.Select();
+                // Under Mono, removing the selected tab leaves the next page selected but hidden, and
+                // selecting it again does not show it.
+                tabControl1.SelectedTab.Show();
                 // The tab switch is processed at once, before the caller continues with blocking
                 // work.
                 Application.DoEvents();
@@ -484,15 +489,18 @@ namespace AcuVis2
         {
             if (devices == null)
                 devices = Sensor_USB.GetListOfDevices(true);
+            object selected = cbDeviceList.SelectedItem;
             cbDeviceList.Items.Clear();
             foreach (string s in devices)
             {
                 cbDeviceList.Items.Add(s);
             }
             // A device is chosen automatically only when exactly one is found. With none or
-            // several, the user must pick one.
+            // several, the user must pick one; one already picked stays picked while listed.
             if (cbDeviceList.Items.Count == 1)
                 cbDeviceList.SelectedIndex = 0;
+            else
+                cbDeviceList.SelectedItem = selected;
         }
 
         //============================================================
@@ -964,6 +972,7 @@ namespace AcuVis2
             if (tmpCommand=="SAVE")
             {
                 btnExecCmd.Enabled = true;
+                ignoreTxtCommand_TextChanged = false;
                 return;
             }
 

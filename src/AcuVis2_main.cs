@@ -147,6 +147,9 @@ namespace AcuVis2
 			Local_Resource = new ResourceManager("AcuVis2.MainFormStrings", Assembly.GetExecutingAssembly());
 
 			picBigGreenConnectButton.Enabled = false;
+			// Windows releases the button's mouse capture when it is disabled; Mono keeps it until this handler
+			// returns (only once polling ends), sending every click meanwhile here.
+			picBigGreenConnectButton.Capture = false;
 
 			wind_polling_loop_active = false;
 			wind_polling_disconnect_pressed = false;

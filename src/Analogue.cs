@@ -425,13 +425,13 @@ namespace AcuVis2
                         {
                             Main.OffsetCurrent_textBox.Text = Local_Resource.GetString("lgx_4mA");
 
-                            Main.Datum4mA_radioButton.Select();
+                            Main.Datum4mA_radioButton.Checked = true;
                         }
                         else if (AQQ_response[0] == 'O')
                         {
                             Main.OffsetCurrent_textBox.Text = Local_Resource.GetString("lgx_12mA");
 
-                            Main.Datum12mA_radioButton.Select();
+                            Main.Datum12mA_radioButton.Checked = true;
                         }
                         else
                         {
@@ -661,6 +661,7 @@ namespace AcuVis2
                     if (C_response.Length > 0 && C_response.Substring(0, 1) == "E") ditch_decimal_degree_wind_direction_mode = true;
                 }
                 Main.dialWindDirection.Show_Cardinal_Points = ditch_decimal_degree_wind_direction_mode == true;
+                Main.dials_full_screen.dialWindDirection.Show_Cardinal_Points = Main.dialWindDirection.Show_Cardinal_Points;
             }
 
             //  Now do the acoustic temperature if it works

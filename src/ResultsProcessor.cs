@@ -309,7 +309,7 @@ namespace AcuVis2
             // CA, BA, BC, AC (offsets 0, 2, 4, 6, 8, 10). The struct stores them by name so later
             // code need not know that order. The table holds 1500 points, so a longer sweep throws
             // IndexOutOfRangeException, which CheckResults reports as a fail.
-            for (int i = 0; (i < (int)(data_set.Length - 12)); i += 12)
+            for (int i = 0; (i <= (int)(data_set.Length - 12)); i += 12)
             {
                 NA_Axis_Results_Table[tableIndex].AB_Re = data_set[i];
                 NA_Axis_Results_Table[tableIndex].AB_Im = data_set[i + 1];
@@ -1031,7 +1031,7 @@ namespace AcuVis2
             }
 
             //Check for painted boards
-            if (Frequency_Set_Exp[AB_Maxima[0]] >= FREQ_1000HZ)
+            if (AB_Maxima[0] >= FREQ_1000HZ)
             {
                 // Correlation runs from 53 grid steps (993.75 Hz) below the pair's main peak to
                 // the end of the sweep. Both paths of a pair use the first path's offset. That
@@ -1515,19 +1515,20 @@ namespace AcuVis2
                 if (Axis_Correlation.CAAC <= MIN_CORR_LIMIT)
                 {
                     Error_Table[8, 4] = "F";
-                    ResultSummary_str += "CA/AC: " + FailureModeStrings[FailureMode.AxisCorrelationPoor];
+                    ResultSummary_str += "CA/AC: " + FailureModeStrings[FailureMode.AxisCorrelationPoor] + "\r\n";
                 }
             }
 
             //Test 7 Magnitude 1kHz prior to primary peak too large
             double Mag1000Hz_threshold;
-            if (Frequency_Set_Exp[AB_Maxima[0]] >= FREQ_1000HZ)
+            if (AB_Maxima[0] >= FREQ_1000HZ)
             {
                 Mag1000Hz_threshold = MAX_UNPAINTED_34KHZ;
 
                 // Reads the spline 53 grid steps (993.75 Hz) below each path's main peak, and a
-                // value above 0.2 fails. A main peak fewer than 53 points from the start gives a
-                // negative index. That throws, and CheckResults then returns false.
+                // value above 0.2 fails. Only AB's main peak is checked against the start: another
+                // path's fewer than 53 points from it gives a negative index. That throws, and
+                // CheckResults then returns false.
                 if ((AB_Spline[AB_Maxima[0] - FREQ_1000HZ] > Mag1000Hz_threshold) ||
                     (BA_Spline[BA_Maxima[0] - FREQ_1000HZ] > Mag1000Hz_threshold) ||
                     (BC_Spline[BC_Maxima[0] - FREQ_1000HZ] > Mag1000Hz_threshold) ||

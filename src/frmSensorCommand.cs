@@ -182,6 +182,7 @@ namespace AcuVis2
 
             lvCommands.View = View.Details;
             lvCommands.FullRowSelect = true;
+            lvCommands.Columns.Clear();
             lvCommands.Columns.Add("", 0);
             lvCommands.Columns.Add(Local_Resource.GetString("lgx_Command"), 60);
             lvCommands.Columns.Add(Local_Resource.GetString("lgx_Description"), 308);

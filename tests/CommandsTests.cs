@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using AcuVis2.Commands;
 using Xunit;
 
@@ -10,8 +9,8 @@ namespace AcuVis2.Tests
     public class CommandsTests : IDisposable
     {
         // Data/commands.xml: platforms V22 and P24; SV? (both), HT?L (P24), UC?Rnn (P24, takes a
-        // row number), HTLnn,09 (a set command, both), DL? (V22). Each test starts with it as the
-        // saved list, where DeserializeFromEmbeddedXML looks first.
+        // row number), HTLnn,09 (a set command, both), DL? (V22), RSU (P24). Each test starts with
+        // it as the saved list, where DeserializeFromEmbeddedXML looks first.
         readonly FThostCommandList list = new FThostCommandList();
 
         public CommandsTests()
@@ -30,12 +29,19 @@ namespace AcuVis2.Tests
             return commands.Select(c => c.comparableName()).ToArray();
         }
 
-        // A sensor as identification leaves it: FT_product_version names its platform.
-        static SensorIdentification Identified(string version)
+        // The sensor the program identifies on connecting to a stand-in cable with this profile.
+        static SensorIdentification Identified(params string[] sensor)
         {
-            var si = new SensorIdentification();
-            typeof(SensorIdentification).GetField("_FT_product_version", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(si, version);
-            return si;
+            var main = Harness.OpenMain(new[] { "cable FTC00001 FT057" }.Concat(sensor).ToArray());
+            try
+            {
+                Harness.Connect(main);
+                return AcuVis2_main.SI;
+            }
+            finally
+            {
+                Harness.Dispose(main);
+            }
         }
 
         [Fact]
@@ -46,7 +52,7 @@ namespace AcuVis2.Tests
             Assert.Equal("UC?R__", CommandDetail.Simplify("$//,UC?R__*//"));
             Assert.Equal("HT?L", CommandDetail.Simplify("HT?L"));
             Assert.Equal(new[] { "", "", "S" }, new[] { "$", "$//", "$//,S" }.Select(CommandDetail.Simplify).ToArray());
-            Assert.Equal(new[] { "SV?", "HT?L", "UC?R", "HTL", "DL?" }, Names(list.GetFullCommandList()));
+            Assert.Equal(new[] { "SV?", "HT?L", "UC?R", "HTL", "DL?", "RSU" }, Names(list.GetFullCommandList()));
         }
 
         [Fact]
@@ -57,7 +63,7 @@ namespace AcuVis2.Tests
 
             var next = new FThostCommandList();
             next.DeserializeFromEmbeddedXML();
-            Assert.Equal(new[] { "SV?", "HT?L", "UC?R", "HTL", "DL?" }, Names(next.GetFullCommandList()));
+            Assert.Equal(new[] { "SV?", "HT?L", "UC?R", "HTL", "DL?", "RSU" }, Names(next.GetFullCommandList()));
             Assert.Equal("prm:5", next.GetFullCommandList()[3].Comment);
             Assert.Equal(new[] { "V22", "P24" }, next.GetPlatformList());
             Assert.Equal(new[] { false, true }, next.GetFullCommandList()[1].Flag);
@@ -71,19 +77,21 @@ namespace AcuVis2.Tests
         [Fact]
         public void RemoveExceptForThisSensorKeepsOnlyThatPlatformsCommands()
         {
-            list.RemoveExceptForThisSensor(Identified("P24"));
-            list.RemoveExceptForThisSensor(Identified("P24"));
-            Assert.Equal(new[] { "SV?", "HT?L", "UC?R", "HTL" }, Names(list.GetFullCommandList()));
+            SensorIdentification p24 = Identified();
+            list.RemoveExceptForThisSensor(p24);
+            list.RemoveExceptForThisSensor(p24);
+            Assert.Equal(new[] { "SV?", "HT?L", "UC?R", "HTL", "RSU" }, Names(list.GetFullCommandList()));
 
             var v22 = new FThostCommandList();
             v22.DeserializeFromEmbeddedXML();
-            v22.RemoveExceptForThisSensor(Identified("V22"));
+            v22.RemoveExceptForThisSensor(Identified("SV? 6.40", "PT?P P22,LTD"));
             Assert.Equal(new[] { "SV?", "HTL", "DL?" }, Names(v22.GetFullCommandList()));
 
             // A platform the list does not name: the command window's call throws (and reports
             // it), the export's call passes over it and leaves the list as it is.
-            Assert.ThrowsAny<Exception>(() => v22.RemoveExceptForThisSensor(Identified("V10")));
-            v22.RemoveExceptForThisSensor(Identified("V10"), false);
+            SensorIdentification preV5 = Identified("SV? 4.20", "CC?O 0E", "ID? 01WI");
+            Assert.ThrowsAny<Exception>(() => v22.RemoveExceptForThisSensor(preV5));
+            v22.RemoveExceptForThisSensor(preV5, false);
             Assert.Equal(new[] { "SV?", "HTL", "DL?" }, Names(v22.GetFullCommandList()));
         }
 

@@ -44,6 +44,8 @@ namespace AcuVis2.Tests
         {
             Profile(profile);
             var main = new AcuVis2_main();
+            // SensorIdentification copies the strings once, when first used: after a test that made one before any window, null.
+            SensorIdentification.Local_Resource = AcuVis2_main.Local_Resource;
             main.Show();
             Application.DoEvents();
             return main;
@@ -115,6 +117,20 @@ namespace AcuVis2.Tests
             return texts;
         }
 
+        /// <summary>
+        /// Runs `action` and answers the save dialog it opens (under Mono a form of its own) with this file name, or
+        /// with Cancel when `path` is null.
+        /// </summary>
+        public static void SaveAs(Action action, string path)
+        {
+            Func<Form> dialog = () => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible);
+            During(action, () => dialog() != null, () =>
+            {
+                dialog().Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path ?? "";
+                (path != null ? dialog().AcceptButton : dialog().CancelButton).PerformClick();
+            });
+        }
+
         /// <summary>A private field of the form, as the program's own code reads it.</summary>
         public static T Field<T>(object owner, string name)
         {
@@ -124,6 +140,9 @@ namespace AcuVis2.Tests
         /// <summary>Closes the window for good, without the program's closing sequence (tested on its own).</summary>
         public static void Dispose(AcuVis2_main main)
         {
+            // The unconnected display's one-shot timer (500 ms) ticks on this window, not in a later test.
+            for (DateTime end = DateTime.Now.AddSeconds(0.6); DateTime.Now < end; System.Threading.Thread.Sleep(10))
+                Application.DoEvents();
             main.dials_full_screen?.Dispose();
             main.Dispose();
             Application.DoEvents();

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 
 namespace AcuVis2.Tests
@@ -38,6 +39,40 @@ namespace AcuVis2.Tests
             // CA (the third pair of the frame) answers at half strength.
             Assert.False(processor.CheckResults(Sweep(20, new[] { 1.0, 1.0, 0.4, 1.0, 1.0, 1.0 }), false, Start, Step, 20));
             Assert.Contains("CA: Main peak too low", processor.FailedResultSummary);
+        }
+
+        // A peak under 1 kHz above the sweep's start is judged (and named) like any other.
+        [Fact]
+        public void PeakNearTheSweepStartFailsNamingTheRule()
+        {
+            var processor = new ResultsProcessor();
+            Assert.False(processor.CheckResults(Sweep(20, new[] { 1.0, 1.0, 1.0, 1.0, 1.0, 1.0 }, -5000), false, Start, Step, 20));
+            Assert.Contains("AB: Frequency of main peak too low", processor.FailedResultSummary);
+        }
+
+        // Each failed rule is a line of its own: here the CA/AC correlation, then AB's 1 kHz rule.
+        [Fact]
+        public void CorrelationFailureEndsItsLine()
+        {
+            int[] sweep = Sweep(20, new[] { 2.5, 1.0, 1.0, 1.0, 1.0, 1.0 }), shifted = Sweep(20, new[] { 1.0, 1.0, 1.0, 1.0, 1.0, 1.0 }, 400);
+            for (int i = 10; i < sweep.Length; i += 12)
+            {
+                sweep[i] = shifted[i];
+                sweep[i + 1] = shifted[i + 1];
+            }
+            var processor = new ResultsProcessor();
+            Assert.False(processor.CheckResults(sweep, false, Start, Step, 20));
+            Assert.Contains("CA/AC: Axes are not well correlated\r\nAB: Magnitude high at 1kHz below main peak", processor.FailedResultSummary);
+        }
+
+        // The sweep's last point counts: a resonance still rising at 35925 Hz, past the 20 C window's 35899 Hz.
+        [Fact]
+        public void LastFrequencyPointIsJudged()
+        {
+            int[] sweep = Sweep(20, new[] { 3.5, 3.5, 3.5, 3.5, 3.5, 3.5 }, 1001).Take(80 * 12).ToArray();
+            var processor = new ResultsProcessor();
+            Assert.False(processor.CheckResults(sweep, false, Start, Step, 20));
+            Assert.Contains("AB: Frequency of main peak too high", processor.FailedResultSummary);
         }
     }
 }

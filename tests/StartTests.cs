@@ -25,15 +25,13 @@ namespace AcuVis2.Tests
         }
 
         [Fact]
-        public void ConnectIdentifiesAP24SensorAndPolls()
+        public void SeveralCablesAreOfferedToChooseFrom()
         {
-            var main = Harness.OpenMain("cable FTS00043 FT057");
+            var main = Harness.OpenMain("cable FTS00043 FT057", "cable FTS00044 FT055");
             try
             {
-                string speed = null;
-                Harness.Connect(main, () => speed = main.textBoxWindSpeed.Text, () => main.textBoxWindSpeed.Text != "");
-                Assert.Contains("m/s", speed);
-                Assert.Equal("P24", AcuVis2_main.SI.FT_product_version);
+                Assert.Equal(new[] { "FTS00043", "FTS00044" }, main.cbDeviceList.Items.Cast<string>());
+                Assert.Equal(-1, main.cbDeviceList.SelectedIndex);
             }
             finally
             {

@@ -1,7 +1,8 @@
 // Stand-in for Infralution.Localization's CultureManager, an outside library that no package registry serves.
 // Only the members the program calls: setting UICulture applies the managed form's localized resources for that
-// culture again (its ComponentResourceManager, every control by name, and "$this").
+// culture again (its ComponentResourceManager, every control by name, and "$this"), in the present layout.
 using System.ComponentModel;
+using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 
@@ -29,7 +30,7 @@ namespace Infralution.Localization
                 ComponentResourceManager resources = new ComponentResourceManager(ManagedControl.GetType());
                 ManagedControl.SuspendLayout();
                 ApplyResources(resources, ManagedControl.Controls, value);
-                resources.ApplyResources(ManagedControl, "$this", value);
+                ApplyResources(resources, ManagedControl, "$this", value);
                 ManagedControl.ResumeLayout(true);
             }
         }
@@ -38,9 +39,17 @@ namespace Infralution.Localization
         {
             foreach (Control control in controls)
             {
-                resources.ApplyResources(control, control.Name, culture);
+                ApplyResources(resources, control, control.Name, culture);
                 ApplyResources(resources, control.Controls, culture);
             }
+        }
+
+        // The language's resources, each control staying where the present layout has put it.
+        static void ApplyResources(ComponentResourceManager resources, Control control, string name, CultureInfo culture)
+        {
+            Rectangle bounds = control.Bounds;
+            resources.ApplyResources(control, name, culture);
+            control.Bounds = bounds;
         }
     }
 }

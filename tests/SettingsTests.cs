@@ -1,0 +1,273 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace AcuVis2.Tests
+{
+    /// <summary>
+    /// The sensor's settings on the Settings (Features), Analogue and Advanced tabs, the data log and the settings
+    /// history. Each test's sensor has its own serial number, so its history file is its own and is deleted after.
+    /// </summary>
+    public class SettingsTests : IDisposable
+    {
+        static readonly string Home = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+        readonly string serial = "J9" + new Random().Next(100000, 999999);
+        AcuVis2_main main;
+
+        string Cable => "FTJ9" + serial.Substring(2);
+        string History => Path.Combine(Home, "GarneTo_SensorSavedInformation", serial + ".xml");
+
+        public void Dispose()
+        {
+            foreach (Form f in Application.OpenForms.OfType<WarningsForm>().ToList())
+                f.Dispose();
+            if (main != null)
+                Harness.Dispose(main);
+            File.Delete(History);
+        }
+
+        // Opens the window on a cable with this test's sensor (the profile lines after the cable) and connects.
+        AcuVis2_main Connected(string cable, params string[] sensor)
+        {
+            if (main != null)
+                Harness.Dispose(main);
+            main = Harness.OpenMain(new[] { "cable " + Cable + " " + cable, "SN? " + serial }.Concat(sensor).ToArray());
+            Harness.Connect(main);
+            return main;
+        }
+
+        // The user opens the tab from another one.
+        void Open(TabPage tab)
+        {
+            main.tabControl1.SelectedTab = main.tabFeatures;
+            main.tabControl1.SelectedTab = tab;
+        }
+
+        static string Text(string name)
+        {
+            return AcuVis2_main.Local_Resource.GetString(name);
+        }
+
+        // What the user's mouse does to a control that acts on MouseDown or Scroll (the datum's +/- and slider).
+        static void Raise(Control c, string method, EventArgs e)
+        {
+            c.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+        }
+
+        static void Press(Control c)
+        {
+            Raise(c, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+        }
+
+        [Fact]
+        public void DatumOffsetWrapsAtTheEndsAndIsSentAsAPositiveAngle()
+        {
+            Connected("FT057");
+            main.trackBar1.Value = 180;
+            Raise(main.trackBar1, "OnScroll", EventArgs.Empty);
+            Press(main.pbDatumPlus);
+            Assert.Equal("-180" + Text("lgx_degrees_"), main.OffsetSlider_textBox.Text);
+            Press(main.pbDatumMinus);
+            Assert.Equal(180, main.trackBar1.Value);
+
+            main.trackBar1.Value = -9;
+            Raise(main.trackBar1, "OnScroll", EventArgs.Empty);
+            Press(main.pbDatumMinus);
+            Sensor_USB.StartLogging();
+            main.button1.PerformClick();
+            Assert.Contains("tx:$//,CF350.0*//", Sensor_USB.logging);
+            Sensor_USB.StopLogging();
+            Assert.Equal("-10" + Text("lgx_degrees_"), main.DatumOffset_textBox.Text);
+        }
+
+        [Fact]
+        public void WindFilterAndItsLengthsAreSetAndReadBack()
+        {
+            Connected("FT057");
+            main.WDfilterOn.Checked = true;
+            main.cbWDfilterS.SelectedIndex = 9;
+            main.cbWDfilterD.SelectedIndex = 4;
+            main.btnWDfilterUpdate.PerformClick();
+            Assert.Equal(Text("On_String"), main.WDfilterShowOnOff.Text);
+            Assert.Equal(Text("lgx_1_second"), main.txtWDfilterShowSpeed.Text);
+            Assert.Equal("500" + Text("lgx__ms"), main.txtWDfilterShowDirection.Text);
+
+            main.WDfilterOff.Checked = true;
+            main.btnWDfilterUpdate.PerformClick();
+            Assert.Equal(Text("Off_String"), main.WDfilterShowOnOff.Text);
+        }
+
+        [Fact]
+        public void HeaterCurrentLimitAbove4AIsSentOnlyWhenConfirmed()
+        {
+            Connected("FT057");
+            main.Cur_Lim_UpDown.Value = 2.5m;
+            Assert.Empty(Harness.AnswerMessageBoxes(() => main.buttonUpdateHeaterCurrentLimit.PerformClick(), DialogResult.No));
+            Assert.Equal("2.5" + Text("lgx__Amps"), main.Current_Limit_textBox.Text);
+
+            main.Cur_Lim_UpDown.Value = 5m;
+            Assert.Equal(new[] { Text("lgx_Are_your_cable_and_power_suppl") }, Harness.AnswerMessageBoxes(() => main.buttonUpdateHeaterCurrentLimit.PerformClick(), DialogResult.No));
+            Assert.Equal("2.5" + Text("lgx__Amps"), main.Current_Limit_textBox.Text);
+            Harness.AnswerMessageBoxes(() => main.buttonUpdateHeaterCurrentLimit.PerformClick(), DialogResult.Yes);
+            Assert.Equal("5.0" + Text("lgx__Amps"), main.Current_Limit_textBox.Text);
+        }
+
+        [Fact]
+        public void HeaterSetpointOnAndOffMovesTheTemperatureBarMarker()
+        {
+            Connected("FT057");
+            main.radioButtonHeaterOn.Checked = true;
+            main.numericUpDownNewSetpoint.Value = 5;
+            main.buttonUpdateHeaterSetpoint.PerformClick();
+            Assert.Equal("+05" + Text("lgx_degrees_c"), main.txtHeaterSetpoint.Text);
+            Assert.True(main.temperatureBar1.TemperatureSetPointEnabled);
+            Assert.Equal(5, main.temperatureBar1.TempSetpoint);
+
+            main.radioButtonHeaterOff.Checked = true;
+            main.buttonUpdateHeaterSetpoint.PerformClick();
+            Assert.Equal(Text("lgx_Off"), main.txtHeaterSetpoint.Text);
+            Assert.False(main.temperatureBar1.TemperatureSetPointEnabled);
+        }
+
+        [Fact]
+        public void DataLogGetsItsHeaderOnceAndARowPerPress()
+        {
+            string log = Path.Combine(Home, "Data_Log.csv"), kept = log + ".kept";
+            if (File.Exists(log))
+                File.Move(log, kept);
+            try
+            {
+                Connected("FT055", "SV? 6.40", "PT?P P22,LTD");
+                Open(main.tabAnalogue);
+                main.btnWriteLogfile.PerformClick();
+                main.btnWriteLogfile.PerformClick();
+                string[] lines = File.ReadAllLines(log);
+                Assert.Equal(3, lines.Length);
+                Assert.StartsWith("Date,Time,Serial No", lines[0]);
+                Assert.All(lines.Skip(1), l => Assert.Contains("," + serial + ",6.40,", l));
+                Assert.Equal(Home + "\\Data_Log.csv", main.txtLogPathFileSavedTo.Text);
+                Assert.True(main.txtLogPathFileSavedTo.Visible);
+            }
+            finally
+            {
+                File.Delete(log);
+                if (File.Exists(kept))
+                    File.Move(kept, log);
+            }
+        }
+
+        [Fact]
+        public void AnalogueLoopDatumErrorCurrentAndRangeAreSetAndReadBack()
+        {
+            Connected("FT055", "SV? 6.40", "PT?P P22,LTD");
+            Assert.Same(main.tabAnalogue, main.tabControl1.SelectedTab);
+            Open(main.tabAnalogue);
+            Assert.True(main.Datum4mA_radioButton.Checked);   // the sensor's datum (CL? N...), not the designer's
+            main.Datum12mA_radioButton.Checked = true;
+            main.ErrCurrent_UpDown.Value = 3.5m;
+            main.UpdateSettings_btn.PerformClick();
+            Assert.Equal("", main.lblStatus.Text);
+            Assert.Equal(Text("lgx_12mA"), main.OffsetCurrent_textBox.Text);
+            Assert.Equal("3.5" + Text("lgx_mA"), main.ErrCurrent_textBox.Text);
+
+            main.cbSpeedRangeOptions.SelectedIndex = 4;
+            main.btnUpdate_WindSpeedAnalogueLoopRange.PerformClick();
+            Assert.Equal("0-50m/s", main.SpeedRange_textBox.Text);
+            Assert.Equal(Text("lgx_Update_successful"), main.lblStatus.Text);
+        }
+
+        [Fact]
+        public void RangeUpdateSendsNothingWhenTheSensorStopsAnswering()
+        {
+            Connected("FT055", "SV? 6.40", "PT?P P22,LTD");
+            Open(main.tabAnalogue);
+            main.cbSpeedRangeOptions.SelectedIndex = 4;
+            Harness.Profile("cable " + Cable + " FT055", "silent");
+            Sensor_USB.StartLogging();
+            main.btnUpdate_WindSpeedAnalogueLoopRange.PerformClick();
+            Assert.DoesNotContain(Sensor_USB.logging, l => l.StartsWith("tx:$//,CL") && l.Length == 18);
+            Sensor_USB.StopLogging();
+        }
+
+        [Fact]
+        public void RangeUpdateWithACustomRangeAndNoChoiceSendsNothing()
+        {
+            Connected("FT055", "SV? 6.40", "PT?P P22,LTD", "CL? N0022");
+            Open(main.tabAnalogue);
+            Assert.Equal(Text("lgx_Custom"), main.SpeedRange_textBox.Text);
+            Sensor_USB.StartLogging();
+            main.btnUpdate_WindSpeedAnalogueLoopRange.PerformClick();
+            Assert.DoesNotContain(Sensor_USB.logging, l => l.StartsWith("tx:"));
+            Sensor_USB.StopLogging();
+        }
+
+        [Fact]
+        public void LoopTestSendsCLTAndRunsItsProgressBar()
+        {
+            Connected("FT055", "SV? 6.40", "PT?P P22,LTD");
+            Open(main.tabAnalogue);
+            Assert.Equal(new[] { Text("lgx_This_Current_Loop_Test_varies_") }, Harness.AnswerMessageBoxes(() => main.btnLoopTestInfo.PerformClick(), DialogResult.OK));
+            int progress = 0;
+            Sensor_USB.StartLogging();
+            Harness.During(() => main.LoopTest_btn.PerformClick(), () => main.LoopTest_progressBar.Value > 2, () => progress = main.LoopTest_progressBar.Value);
+            Assert.Contains("tx:$//,CLT*//", Sensor_USB.logging);
+            Sensor_USB.StopLogging();
+            Assert.True(progress > 2);
+            Assert.Equal(0, main.LoopTest_progressBar.Value);
+            Assert.True(main.LoopTest_btn.Enabled && main.tabControl1.Enabled);
+        }
+
+        [Fact]
+        public void SelectiveFilterAboveOneSecondAsksFirstAndOverspeedIsSet()
+        {
+            Connected("FT057");
+            main.tabControl1.SelectedTab = main.tabAdvanced;
+            main.rbFilterOn.Checked = true;
+            main.cbSelectiveDropdown.SelectedIndex = 5;
+            Assert.Empty(Harness.AnswerMessageBoxes(() => main.btnSelectiveFilterUpdate.PerformClick(), DialogResult.Cancel));
+            Assert.Equal(Text("On_String"), main.txtSelectiveFilterStatus.Text);
+            Assert.Equal("500" + Text("lgx__ms"), main.txtFilterValidityPeriod.Text);
+
+            main.cbSelectiveDropdown.SelectedIndex = 15;
+            Assert.Equal(new[] { Text("lgx_Beware_that_increasing_this_to") }, Harness.AnswerMessageBoxes(() => main.btnSelectiveFilterUpdate.PerformClick(), DialogResult.Cancel));
+            Assert.Equal("500" + Text("lgx__ms"), main.txtFilterValidityPeriod.Text);
+
+            main.rbOverSpeedOn.Checked = true;
+            main.btnOverSpeedUpdate.PerformClick();
+            Assert.Equal(Text("lgx_Enabled"), main.txtOverspeed.Text);
+        }
+
+        [Fact]
+        public void ChangedSettingIsFlaggedAgainstTheFirstConnectionAcceptedAndReverted()
+        {
+            Connected("FT057");
+            Assert.False(main.btnViewWarnings.Visible);
+            // The same sensor, its datum changed since: the next connection is compared with the first.
+            Connected("FT057", "CF? D,350.0");
+            Assert.True(main.btnViewWarnings.Visible);
+            Assert.Contains("<ConnNumber>2</ConnNumber>", File.ReadAllText(History));
+
+            main.btnViewWarnings.PerformClick();
+            var form = Application.OpenForms.OfType<WarningsForm>().Single();
+            var rows = Harness.Field<ListView>(form, "lisW").Items;
+            Harness.Field<ComboBox>(form, "cbViewOption").SelectedIndex = 3;
+            Assert.Contains(rows.Cast<ListViewItem>(), i => i.SubItems[1].Text == Text("lgx_Datum_Offset") && i.SubItems[2].Text == "0.0" && i.SubItems[3].Text == "");
+            Harness.Field<ComboBox>(form, "cbViewOption").SelectedIndex = 0;
+            ListViewItem flagged = rows.Cast<ListViewItem>().Single(i => i.SubItems[3].Text != "");
+            Assert.Equal(new[] { Text("lgx_Datum_Offset"), "-10.0" }, new[] { flagged.SubItems[1].Text, flagged.SubItems[2].Text });
+            Harness.Field<Button>(form, "btnAcceptWarnings").PerformClick();
+            Assert.False(main.btnViewWarnings.Visible);
+
+            main.btnWarningsAndHistory.PerformClick();
+            form = Application.OpenForms.OfType<WarningsForm>().Last();
+            flagged = Harness.Field<ListView>(form, "lisW").Items.Cast<ListViewItem>().Single(i => i.SubItems[3].Text != "");
+            flagged.Selected = true;
+            var texts = Harness.AnswerMessageBoxes(() => Harness.Field<Button>(form, "btnRevert").PerformClick(), DialogResult.Yes, DialogResult.OK);
+            Assert.Equal(new[] { Text("lgx_Are_you_sure_"), Text("lgx_All_settings_changed_with_this") }, texts);
+            Assert.Equal("0" + Text("lgx_degrees_"), main.DatumOffset_textBox.Text);
+        }
+    }
+}
