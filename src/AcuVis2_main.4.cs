@@ -96,8 +96,10 @@ namespace AcuVis2
                             array[i2, 1] = 0;
                         }
 
-                        // The cloned row brings the grid's cell layout from row 0.
-                        DataGridViewRow r = (DataGridViewRow)dgvUCT.Rows[0].Clone();
+                        // The row takes the grid's cell layout from its columns (under Mono a clone of row 0
+                        // shares row 0's style and keeps its cells' selection, shown as blank cells).
+                        DataGridViewRow r = new DataGridViewRow();
+                        r.CreateCells(dgvUCT);
                         r.Cells[0].Value = c2; //Original Sensor Speed
                         r.Cells[1].Value = c1; //User Calibrated Speed
                         dgvUCT.Rows.Add(r);
@@ -209,7 +211,6 @@ namespace AcuVis2
 
             if (float.TryParse(cellbox, param2, param3, out _)) //the cellbox text has converted into a number OK
             {
-                btnSaveUCTtoSensor.Enabled = true;
                 lblUCTheading.Text = Local_Resource.GetString("lgx_UCT_Modifications");
                 if (dgvUCT[1 - e.ColumnIndex, e.RowIndex].Value == null) //no corresponding data in other column
                 {
@@ -228,6 +229,7 @@ namespace AcuVis2
                     timer.Enabled = true;
                     return;
                 }
+                btnSaveUCTtoSensor.Enabled = true;
 
                 // Columns 0 and 1 hold the speeds, and column 2 holds a flag: 0 is valid, 1 is
                 // bad, 2 is swapped by the sort. There is room for 70 grid rows.
@@ -257,8 +259,6 @@ namespace AcuVis2
                                 //add another row because one of the two entries in the row is incorrect
                                 if (r == rows - 1)
                                 {
-                                    // The colouring loop stops at rows - 1, so a bad last row is
-                                    // counted in by extending the range.
                                     rows++;
                                 }
                             }
@@ -267,8 +267,7 @@ namespace AcuVis2
                 }
                 //This section does the validation and gives errors in an incremental or decremental sequence of values
                 int tfcount = 0;
-                // The last counted row is left uncoloured here unless rows was extended above.
-                for (int r = 0; r < rows - 1; r++)
+                for (int r = 0; r < rows; r++)
                 {
                     System.Drawing.Color rowColour = SystemColors.Window;
                     if (array[r, 2] == 1)
@@ -383,9 +382,9 @@ namespace AcuVis2
                                 }
                                 arr = ResizeArray(arr, arr.GetLength(0) - 1, 2);
                                 d--;
-                                // The graphic is updated here only when the last row has gone;
+                                // The graphic is updated here when the deleted row was the last;
                                 // otherwise the restore block below hands it the shortened array.
-                                if (d == 0)
+                                if (d == e.RowIndex)
                                 {
                                     ucTgraphic1.UCTarray = arr;
                                 }
@@ -428,7 +427,7 @@ namespace AcuVis2
             // passes and "1.255" fails.
             if (f < 0 || f > scale)
                 return false;
-            string s = f.ToString();
+            string s = f.ToString(param3);
             int i = s.IndexOf(".");
             if (i > -1)
             {
@@ -521,6 +520,10 @@ namespace AcuVis2
         {
             ucTgraphic1.UctNodeMouseNear += new EventHandler(UctNodeMouseNear_nodeSelected);
             ucTgraphic1.UctMouseDown += new EventHandler(UctNodeMouseNear_mouseDown);
+            // Mono parses an edit to the type of the value the cell holds, so a letter typed over a number
+            // read from the sensor ("D", "I") would be refused before dgvUCT_CellEndEdit: a cell being edited
+            // holds its text, as a typed cell does.
+            dgvUCT.CellBeginEdit += (s, e) => dgvUCT[e.ColumnIndex, e.RowIndex].Value = dgvUCT[e.ColumnIndex, e.RowIndex].Value?.ToString();
             ucTgraphic1.BringToFront();
             
         }
@@ -899,7 +902,10 @@ namespace AcuVis2
             if (float.TryParse(t, out float pct))
             {
                 pct = pct + change;
+                // The box is rewritten on each key: typing goes on where the caret was.
+                int caret = txtPercent.SelectionStart;
                 txtPercent.Text = pct.ToString() + "%";
+                txtPercent.SelectionStart = caret;
                 txtPercent.ForeColor = SystemColors.ControlText;
                 SetUCTbyPercent(pct);
             }
@@ -911,9 +917,7 @@ namespace AcuVis2
                 {
                     txtPercent.Text = change.ToString() + "%";
                     txtPercent.ForeColor = SystemColors.ControlText;
-                    // A failed TryParse leaves pct at 0, so the table built on OK uses a zero
-                    // percentage.
-                    SetUCTbyPercent(pct);
+                    SetUCTbyPercent(change);
                 }
             }
         }
@@ -1069,8 +1073,8 @@ namespace AcuVis2
                         float c2 = float.Parse(Response.Substring(9, 5), param2, param3);
                         // Output has the form "modified,existing;" per row, then "$" and the text,
                         // e.g. "1.50,1.40;$label".
-                        a.Append(c1 + ",");
-                        a.Append(c2 + ";");
+                        a.Append(c1.ToString(param3) + ",");
+                        a.Append(c2.ToString(param3) + ";");
 
                     }
                     string Response3 = Sensor_USB.Query("UC?T");
