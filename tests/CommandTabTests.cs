@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using AcuVis2.Commands;
 using AcuVis2.MoreForms;
@@ -96,7 +95,7 @@ namespace AcuVis2.Tests
             main.btnExecCmd.PerformClick();
             Select("HTL");
             // A key typed after choosing the next command fills it in, and does not wipe it as it wipes an executed one.
-            typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main.txtCommand, new object[] { new KeyPressEventArgs('2') });
+            Harness.Raise(main.txtCommand, "OnKeyPress", new KeyPressEventArgs('2'));
             Assert.Equal("$//,HTL_____*//", main.txtCommand.Text);
             Assert.False(main.btnExecCmd.Enabled);
         }
@@ -109,7 +108,7 @@ namespace AcuVis2.Tests
             main.btnExecCmd.PerformClick();
             // Typed with its parameters and sent with Enter, then read back.
             main.txtCommand.Text = "$//,HTL25,09*//";
-            typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main.txtCommand, new object[] { new KeyPressEventArgs('\r') });
+            Harness.Raise(main.txtCommand, "OnKeyPress", new KeyPressEventArgs('\r'));
             main.txtCommand.Text = "$//,HT?L*//";
             main.btnExecCmd.PerformClick();
             Assert.Equal(new[] { "Query", "Response", "Command", "Query", "Response" }, Column(main.lvCommandHistory, 0));

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -13,8 +12,6 @@ namespace AcuVis2.Tests
     /// <summary>Connecting, the live readings, the dials, full screen, disconnecting, a pulled cable and closing.</summary>
     public class ConnectionTests
     {
-        static string Text(string name) => AcuVis2_main.Local_Resource.GetString(name);
-
         static bool Polling(AcuVis2_main main) => Harness.Field<bool>(main, "wind_polling_loop_active") && main.textBoxWindSpeed.Text != "";
 
         /// <summary>Presses Connect and runs `step` once the first reading is shown; the polling goes on after it.</summary>
@@ -40,15 +37,6 @@ namespace AcuVis2.Tests
             form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
         }
 
-        /// <summary>Pumps the program's messages until `done` holds; `() => false` lets its one-shot timers run out first.</summary>
-        static bool WaitFor(Func<bool> done, int ms = 20000)
-        {
-            var watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < ms)
-                Application.DoEvents();
-            return done();
-        }
-
         [Theory]
         [InlineData("FT057", "", "tabWindSpeedAndDirection", "FT742SM", 6, 55, 75, 75)]                       // P24 digital
         [InlineData("FT055", "SV? 6.40|PT?P P22,LTD", "tabAnalogue", "FT742LTD", 6, 55, 50, 75)]              // V22 analogue
@@ -67,7 +55,7 @@ namespace AcuVis2.Tests
                 // A digital sensor is polled at once; an analogue one waits on its own tab.
                 Assert.Equal(tab == "tabAnalogue" ? null : " m/s", speed?.Substring(4));
                 if (speed == null)
-                    Assert.Equal(Text("lgx_Connection_successful"), main.lblStatus.Text);
+                    Assert.Equal(Harness.Text("lgx_Connection_successful"), main.lblStatus.Text);
                 Assert.Equal(product, main.txtProductName.Text);
                 Assert.Equal(cable, main.txtCableName.Text);
                 Assert.Equal(amps, main.Cur_Lim_UpDown.Maximum);
@@ -91,7 +79,7 @@ namespace AcuVis2.Tests
                 try
                 {
                     Harness.Connect(main);
-                    Assert.Equal(Text(c.Item2), main.lblStatusUnconnected.Text);
+                    Assert.Equal(Harness.Text(c.Item2), main.lblStatusUnconnected.Text);
                     Assert.True(main.IsWUnconnectedTabShowing());
                 }
                 finally
@@ -131,10 +119,10 @@ namespace AcuVis2.Tests
                 // The sensor moves to 4800 baud: the cable stays, the answers stop.
                 ConnectThen(main, () => { Sensor_USB.Command("BR3"); Sensor_USB.Command("RSU"); });
                 Assert.True(main.IsWUnconnectedTabShowing());
-                Assert.Equal(Text("lgx_Sensor_stopped_responding"), main.lblStatus.Text);
-                WaitFor(() => false, 1000);
+                Assert.Equal(Harness.Text("lgx_Sensor_stopped_responding"), main.lblStatus.Text);
+                Harness.WaitFor(() => false, 1000);
                 main.Close();
-                Assert.True(WaitFor(() => main.IsDisposed));
+                Assert.True(Harness.WaitFor(() => main.IsDisposed));
             }
             finally
             {
@@ -183,7 +171,7 @@ namespace AcuVis2.Tests
                         shown = full.Visible && full.dialWindSpeed.Visible && full.dialWindDirection.Visible && full.fullScreenTempBar.Width > 0;
                         // The compass points follow the sensor's CF? setting, as on the main direction dial.
                         points = full.dialWindDirection.Show_Cardinal_Points == main.dialWindDirection.Show_Cardinal_Points;
-                        typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(full, new object[] { new KeyEventArgs(Keys.A) });
+                        Harness.Raise(full, "OnKeyDown", new KeyEventArgs(Keys.A));
                         afterKey = full.Visible;
                         main.btnShowFullscreen.PerformClick();
                         var click = Message.Create(main.Handle, 0x0201, IntPtr.Zero, IntPtr.Zero);
@@ -236,7 +224,7 @@ namespace AcuVis2.Tests
                     Harness.Connect(main);
                     Click(main, "picDisconnect_Click");
                 }, DialogResult.OK, DialogResult.Yes);
-                Assert.Equal(new[] { Text("lgx_Con1"), Text("lgx_Do_you_want_to_re_enable_conti") }, texts);
+                Assert.Equal(new[] { Harness.Text("lgx_Con1"), Harness.Text("lgx_Do_you_want_to_re_enable_conti") }, texts);
                 Assert.Equal("$//,CUE00001*//\r\n", Sensor_USB.fullCommandSent);
                 Assert.True(main.IsWUnconnectedTabShowing());
             }
@@ -261,10 +249,10 @@ namespace AcuVis2.Tests
                 var warning = Application.OpenForms.OfType<DisconnectWarning>().Single();
                 Assert.False(main.Enabled);
                 var reconnect = (Button)warning.Controls.Find("btnReconnect", true).Single();
-                Assert.Equal(new[] { Text("lgx_Sensor_is_still_not_detected") }, Harness.AnswerMessageBoxes(reconnect.PerformClick, DialogResult.OK));
+                Assert.Equal(new[] { Harness.Text("lgx_Sensor_is_still_not_detected") }, Harness.AnswerMessageBoxes(reconnect.PerformClick, DialogResult.OK));
                 File.WriteAllLines(profile, lines);
                 reconnect.PerformClick();
-                Assert.True(WaitFor(() => Harness.Field<bool>(main, "sensor_is_connected")));
+                Assert.True(Harness.WaitFor(() => Harness.Field<bool>(main, "sensor_is_connected")));
                 Assert.True(warning.IsDisposed && main.Enabled);
                 Assert.Same(main.tabAnalogue, main.tabControl1.SelectedTab);
             }
@@ -290,9 +278,9 @@ namespace AcuVis2.Tests
                         ConnectThen(main, main.Close);
                         Assert.True(main.Visible && main.IsWUnconnectedTabShowing());
                     }
-                    WaitFor(() => false, 1000);
+                    Harness.WaitFor(() => false, 1000);
                     main.Close();
-                    Assert.True(WaitFor(() => main.IsDisposed), state);
+                    Assert.True(Harness.WaitFor(() => main.IsDisposed), state);
                 }
                 finally
                 {

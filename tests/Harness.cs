@@ -131,6 +131,26 @@ namespace AcuVis2.Tests
             });
         }
 
+        /// <summary>A string of the program's resources.</summary>
+        public static string Text(string name)
+        {
+            return AcuVis2_main.Local_Resource.GetString(name);
+        }
+
+        /// <summary>A mouse, key or scroll event on a control, as the window system hands it over.</summary>
+        public static void Raise(Control c, string method, EventArgs e)
+        {
+            c.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+        }
+
+        /// <summary>Pumps the program's messages until `done` holds; `() => false` lets the window run for that time.</summary>
+        public static bool WaitFor(Func<bool> done, int ms = 20000)
+        {
+            for (DateTime end = DateTime.Now.AddMilliseconds(ms); !done() && DateTime.Now < end; System.Threading.Thread.Sleep(10))
+                Application.DoEvents();
+            return done();
+        }
+
         /// <summary>A private field of the form, as the program's own code reads it.</summary>
         public static T Field<T>(object owner, string name)
         {
@@ -141,8 +161,7 @@ namespace AcuVis2.Tests
         public static void Dispose(AcuVis2_main main)
         {
             // The unconnected display's one-shot timer (500 ms) ticks on this window, not in a later test.
-            for (DateTime end = DateTime.Now.AddSeconds(0.6); DateTime.Now < end; System.Threading.Thread.Sleep(10))
-                Application.DoEvents();
+            WaitFor(() => false, 600);
             main.dials_full_screen?.Dispose();
             main.Dispose();
             Application.DoEvents();

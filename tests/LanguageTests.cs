@@ -21,12 +21,6 @@ namespace AcuVis2.Tests
             MainFormStrings.Culture = stringsCulture;
         }
 
-        static void Settle()
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(0.5); DateTime.Now < end; )
-                Application.DoEvents();
-        }
-
         static string[] Layout(Control parent)
         {
             return parent.Controls.Cast<Control>().Where(c => c.Visible).SelectMany(c => Layout(c).Prepend(c.Name + " " + c.Bounds)).ToArray();
@@ -66,11 +60,11 @@ namespace AcuVis2.Tests
             var main = Harness.OpenMain("cable FTS00132 FT057");
             try
             {
-                Settle();
+                Harness.WaitFor(() => false, 500);
                 string[] layout = Layout(main);
                 foreach (int i in new[] { 1, 2, 3, 4, 5, 0 })
                     main.Lang_toolStripSplitBtn.SelectedIndex = i;
-                Settle();
+                Harness.WaitFor(() => false, 500);
                 Assert.Equal(layout, Layout(main));
                 // The wind tab is hidden while switching: its lower panel stays at the foot of the tab.
                 int gap = -1;

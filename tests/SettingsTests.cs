@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -46,20 +45,9 @@ namespace AcuVis2.Tests
             main.tabControl1.SelectedTab = tab;
         }
 
-        static string Text(string name)
-        {
-            return AcuVis2_main.Local_Resource.GetString(name);
-        }
-
-        // What the user's mouse does to a control that acts on MouseDown or Scroll (the datum's +/- and slider).
-        static void Raise(Control c, string method, EventArgs e)
-        {
-            c.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
-        }
-
         static void Press(Control c)
         {
-            Raise(c, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            Harness.Raise(c, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
         }
 
         [Fact]
@@ -67,20 +55,20 @@ namespace AcuVis2.Tests
         {
             Connected("FT057");
             main.trackBar1.Value = 180;
-            Raise(main.trackBar1, "OnScroll", EventArgs.Empty);
+            Harness.Raise(main.trackBar1, "OnScroll", EventArgs.Empty);
             Press(main.pbDatumPlus);
-            Assert.Equal("-180" + Text("lgx_degrees_"), main.OffsetSlider_textBox.Text);
+            Assert.Equal("-180" + Harness.Text("lgx_degrees_"), main.OffsetSlider_textBox.Text);
             Press(main.pbDatumMinus);
             Assert.Equal(180, main.trackBar1.Value);
 
             main.trackBar1.Value = -9;
-            Raise(main.trackBar1, "OnScroll", EventArgs.Empty);
+            Harness.Raise(main.trackBar1, "OnScroll", EventArgs.Empty);
             Press(main.pbDatumMinus);
             Sensor_USB.StartLogging();
             main.button1.PerformClick();
             Assert.Contains("tx:$//,CF350.0*//", Sensor_USB.logging);
             Sensor_USB.StopLogging();
-            Assert.Equal("-10" + Text("lgx_degrees_"), main.DatumOffset_textBox.Text);
+            Assert.Equal("-10" + Harness.Text("lgx_degrees_"), main.DatumOffset_textBox.Text);
         }
 
         [Fact]
@@ -91,13 +79,13 @@ namespace AcuVis2.Tests
             main.cbWDfilterS.SelectedIndex = 9;
             main.cbWDfilterD.SelectedIndex = 4;
             main.btnWDfilterUpdate.PerformClick();
-            Assert.Equal(Text("On_String"), main.WDfilterShowOnOff.Text);
-            Assert.Equal(Text("lgx_1_second"), main.txtWDfilterShowSpeed.Text);
-            Assert.Equal("500" + Text("lgx__ms"), main.txtWDfilterShowDirection.Text);
+            Assert.Equal(Harness.Text("On_String"), main.WDfilterShowOnOff.Text);
+            Assert.Equal(Harness.Text("lgx_1_second"), main.txtWDfilterShowSpeed.Text);
+            Assert.Equal("500" + Harness.Text("lgx__ms"), main.txtWDfilterShowDirection.Text);
 
             main.WDfilterOff.Checked = true;
             main.btnWDfilterUpdate.PerformClick();
-            Assert.Equal(Text("Off_String"), main.WDfilterShowOnOff.Text);
+            Assert.Equal(Harness.Text("Off_String"), main.WDfilterShowOnOff.Text);
         }
 
         [Fact]
@@ -106,13 +94,13 @@ namespace AcuVis2.Tests
             Connected("FT057");
             main.Cur_Lim_UpDown.Value = 2.5m;
             Assert.Empty(Harness.AnswerMessageBoxes(() => main.buttonUpdateHeaterCurrentLimit.PerformClick(), DialogResult.No));
-            Assert.Equal("2.5" + Text("lgx__Amps"), main.Current_Limit_textBox.Text);
+            Assert.Equal("2.5" + Harness.Text("lgx__Amps"), main.Current_Limit_textBox.Text);
 
             main.Cur_Lim_UpDown.Value = 5m;
-            Assert.Equal(new[] { Text("lgx_Are_your_cable_and_power_suppl") }, Harness.AnswerMessageBoxes(() => main.buttonUpdateHeaterCurrentLimit.PerformClick(), DialogResult.No));
-            Assert.Equal("2.5" + Text("lgx__Amps"), main.Current_Limit_textBox.Text);
+            Assert.Equal(new[] { Harness.Text("lgx_Are_your_cable_and_power_suppl") }, Harness.AnswerMessageBoxes(() => main.buttonUpdateHeaterCurrentLimit.PerformClick(), DialogResult.No));
+            Assert.Equal("2.5" + Harness.Text("lgx__Amps"), main.Current_Limit_textBox.Text);
             Harness.AnswerMessageBoxes(() => main.buttonUpdateHeaterCurrentLimit.PerformClick(), DialogResult.Yes);
-            Assert.Equal("5.0" + Text("lgx__Amps"), main.Current_Limit_textBox.Text);
+            Assert.Equal("5.0" + Harness.Text("lgx__Amps"), main.Current_Limit_textBox.Text);
         }
 
         [Fact]
@@ -122,13 +110,13 @@ namespace AcuVis2.Tests
             main.radioButtonHeaterOn.Checked = true;
             main.numericUpDownNewSetpoint.Value = 5;
             main.buttonUpdateHeaterSetpoint.PerformClick();
-            Assert.Equal("+05" + Text("lgx_degrees_c"), main.txtHeaterSetpoint.Text);
+            Assert.Equal("+05" + Harness.Text("lgx_degrees_c"), main.txtHeaterSetpoint.Text);
             Assert.True(main.temperatureBar1.TemperatureSetPointEnabled);
             Assert.Equal(5, main.temperatureBar1.TempSetpoint);
 
             main.radioButtonHeaterOff.Checked = true;
             main.buttonUpdateHeaterSetpoint.PerformClick();
-            Assert.Equal(Text("lgx_Off"), main.txtHeaterSetpoint.Text);
+            Assert.Equal(Harness.Text("lgx_Off"), main.txtHeaterSetpoint.Text);
             Assert.False(main.temperatureBar1.TemperatureSetPointEnabled);
         }
 
@@ -170,13 +158,13 @@ namespace AcuVis2.Tests
             main.ErrCurrent_UpDown.Value = 3.5m;
             main.UpdateSettings_btn.PerformClick();
             Assert.Equal("", main.lblStatus.Text);
-            Assert.Equal(Text("lgx_12mA"), main.OffsetCurrent_textBox.Text);
-            Assert.Equal("3.5" + Text("lgx_mA"), main.ErrCurrent_textBox.Text);
+            Assert.Equal(Harness.Text("lgx_12mA"), main.OffsetCurrent_textBox.Text);
+            Assert.Equal("3.5" + Harness.Text("lgx_mA"), main.ErrCurrent_textBox.Text);
 
             main.cbSpeedRangeOptions.SelectedIndex = 4;
             main.btnUpdate_WindSpeedAnalogueLoopRange.PerformClick();
             Assert.Equal("0-50m/s", main.SpeedRange_textBox.Text);
-            Assert.Equal(Text("lgx_Update_successful"), main.lblStatus.Text);
+            Assert.Equal(Harness.Text("lgx_Update_successful"), main.lblStatus.Text);
         }
 
         [Fact]
@@ -197,7 +185,7 @@ namespace AcuVis2.Tests
         {
             Connected("FT055", "SV? 6.40", "PT?P P22,LTD", "CL? N0022");
             Open(main.tabAnalogue);
-            Assert.Equal(Text("lgx_Custom"), main.SpeedRange_textBox.Text);
+            Assert.Equal(Harness.Text("lgx_Custom"), main.SpeedRange_textBox.Text);
             Sensor_USB.StartLogging();
             main.btnUpdate_WindSpeedAnalogueLoopRange.PerformClick();
             Assert.DoesNotContain(Sensor_USB.logging, l => l.StartsWith("tx:"));
@@ -209,7 +197,7 @@ namespace AcuVis2.Tests
         {
             Connected("FT055", "SV? 6.40", "PT?P P22,LTD");
             Open(main.tabAnalogue);
-            Assert.Equal(new[] { Text("lgx_This_Current_Loop_Test_varies_") }, Harness.AnswerMessageBoxes(() => main.btnLoopTestInfo.PerformClick(), DialogResult.OK));
+            Assert.Equal(new[] { Harness.Text("lgx_This_Current_Loop_Test_varies_") }, Harness.AnswerMessageBoxes(() => main.btnLoopTestInfo.PerformClick(), DialogResult.OK));
             int progress = 0;
             Sensor_USB.StartLogging();
             Harness.During(() => main.LoopTest_btn.PerformClick(), () => main.LoopTest_progressBar.Value > 2, () => progress = main.LoopTest_progressBar.Value);
@@ -228,16 +216,16 @@ namespace AcuVis2.Tests
             main.rbFilterOn.Checked = true;
             main.cbSelectiveDropdown.SelectedIndex = 5;
             Assert.Empty(Harness.AnswerMessageBoxes(() => main.btnSelectiveFilterUpdate.PerformClick(), DialogResult.Cancel));
-            Assert.Equal(Text("On_String"), main.txtSelectiveFilterStatus.Text);
-            Assert.Equal("500" + Text("lgx__ms"), main.txtFilterValidityPeriod.Text);
+            Assert.Equal(Harness.Text("On_String"), main.txtSelectiveFilterStatus.Text);
+            Assert.Equal("500" + Harness.Text("lgx__ms"), main.txtFilterValidityPeriod.Text);
 
             main.cbSelectiveDropdown.SelectedIndex = 15;
-            Assert.Equal(new[] { Text("lgx_Beware_that_increasing_this_to") }, Harness.AnswerMessageBoxes(() => main.btnSelectiveFilterUpdate.PerformClick(), DialogResult.Cancel));
-            Assert.Equal("500" + Text("lgx__ms"), main.txtFilterValidityPeriod.Text);
+            Assert.Equal(new[] { Harness.Text("lgx_Beware_that_increasing_this_to") }, Harness.AnswerMessageBoxes(() => main.btnSelectiveFilterUpdate.PerformClick(), DialogResult.Cancel));
+            Assert.Equal("500" + Harness.Text("lgx__ms"), main.txtFilterValidityPeriod.Text);
 
             main.rbOverSpeedOn.Checked = true;
             main.btnOverSpeedUpdate.PerformClick();
-            Assert.Equal(Text("lgx_Enabled"), main.txtOverspeed.Text);
+            Assert.Equal(Harness.Text("lgx_Enabled"), main.txtOverspeed.Text);
         }
 
         [Fact]
@@ -254,10 +242,10 @@ namespace AcuVis2.Tests
             var form = Application.OpenForms.OfType<WarningsForm>().Single();
             var rows = Harness.Field<ListView>(form, "lisW").Items;
             Harness.Field<ComboBox>(form, "cbViewOption").SelectedIndex = 3;
-            Assert.Contains(rows.Cast<ListViewItem>(), i => i.SubItems[1].Text == Text("lgx_Datum_Offset") && i.SubItems[2].Text == "0.0" && i.SubItems[3].Text == "");
+            Assert.Contains(rows.Cast<ListViewItem>(), i => i.SubItems[1].Text == Harness.Text("lgx_Datum_Offset") && i.SubItems[2].Text == "0.0" && i.SubItems[3].Text == "");
             Harness.Field<ComboBox>(form, "cbViewOption").SelectedIndex = 0;
             ListViewItem flagged = rows.Cast<ListViewItem>().Single(i => i.SubItems[3].Text != "");
-            Assert.Equal(new[] { Text("lgx_Datum_Offset"), "-10.0" }, new[] { flagged.SubItems[1].Text, flagged.SubItems[2].Text });
+            Assert.Equal(new[] { Harness.Text("lgx_Datum_Offset"), "-10.0" }, new[] { flagged.SubItems[1].Text, flagged.SubItems[2].Text });
             Harness.Field<Button>(form, "btnAcceptWarnings").PerformClick();
             Assert.False(main.btnViewWarnings.Visible);
 
@@ -266,8 +254,8 @@ namespace AcuVis2.Tests
             flagged = Harness.Field<ListView>(form, "lisW").Items.Cast<ListViewItem>().Single(i => i.SubItems[3].Text != "");
             flagged.Selected = true;
             var texts = Harness.AnswerMessageBoxes(() => Harness.Field<Button>(form, "btnRevert").PerformClick(), DialogResult.Yes, DialogResult.OK);
-            Assert.Equal(new[] { Text("lgx_Are_you_sure_"), Text("lgx_All_settings_changed_with_this") }, texts);
-            Assert.Equal("0" + Text("lgx_degrees_"), main.DatumOffset_textBox.Text);
+            Assert.Equal(new[] { Harness.Text("lgx_Are_you_sure_"), Harness.Text("lgx_All_settings_changed_with_this") }, texts);
+            Assert.Equal("0" + Harness.Text("lgx_degrees_"), main.DatumOffset_textBox.Text);
         }
     }
 }

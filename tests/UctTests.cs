@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -60,13 +59,6 @@ namespace AcuVis2.Tests
             main.dgvUCT.EndEdit();
         }
 
-        // Lets the window run for a while (the grid moves to the other cell of a half-filled row after 200 ms).
-        static void Wait(int ms)
-        {
-            for (DateTime end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end; Thread.Sleep(10))
-                Application.DoEvents();
-        }
-
         float[][] Graph()
         {
             float[,] a = main.ucTgraphic1.UCTarray;
@@ -97,12 +89,7 @@ namespace AcuVis2.Tests
         // A mouse or key event on a control, as the window system hands it over.
         static void Mouse(Control c, string handler, int x, int y)
         {
-            Handle(c, handler, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
-        }
-
-        static void Handle(Control c, string handler, EventArgs e)
-        {
-            c.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
+            Harness.Raise(c, handler, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
         }
 
         // Presses Save and answers its message boxes; returns their texts.
@@ -141,7 +128,7 @@ namespace AcuVis2.Tests
             Type(1, 0, "I");
             Assert.Equal(Rows(5, 5.25f, float.NaN, float.NaN, 10, 10.5f, 20, 21), Grid());
             Type(1, 0, "30");
-            Wait(300);
+            Harness.WaitFor(() => false, 300);   // the grid moves to the other cell of a half-filled row after 200 ms
             Assert.Equal(main.dgvUCT[1, 1], main.dgvUCT.CurrentCell);
             Type(1, 1, "30.5");
             Assert.Equal(Rows(5, 5.25f, 10, 10.5f, 20, 21, 30, 30.5f), Grid());
@@ -215,7 +202,7 @@ namespace AcuVis2.Tests
             Assert.False(main.btnSaveUCTtoSensor.Enabled);
             Type(1, 0, "I");
             Type(1, 0, "7");
-            Wait(300);
+            Harness.WaitFor(() => false, 300);   // the grid moves to the other cell of a half-filled row after 200 ms
             Assert.False(main.btnSaveUCTtoSensor.Enabled);
         }
 
@@ -224,7 +211,7 @@ namespace AcuVis2.Tests
         {
             Open(Table);
             main.dgvUCT.CurrentCell = main.dgvUCT[1, 2];
-            Handle(main.dgvUCT, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+            Harness.Raise(main.dgvUCT, "OnKeyDown", new KeyEventArgs(Keys.Delete));
             Assert.Equal(Rows(5, 5.25f, 10, 10.5f), Grid());
             Assert.Equal(Grid(), Graph());
             Save(DialogResult.Yes);
