@@ -480,6 +480,7 @@ namespace AcuVis2
                 // must be disconnected but could have fallen through here without anything else being triggered
                 SetupNotConnectedDisplay();
                 wind_polling_loop_active = false;
+                sensor_is_connected = false;
             }
             else // user has clicked another tab, so turn on the analog current loops. 
             {

@@ -120,6 +120,11 @@ namespace AcuVis2.Tests
                 ConnectThen(main, () => { Sensor_USB.Command("BR3"); Sensor_USB.Command("RSU"); });
                 Assert.True(main.IsWUnconnectedTabShowing());
                 Assert.Equal(Harness.Text("lgx_Sensor_stopped_responding"), main.lblStatus.Text);
+                // The next connect finds the sensor at its new baud rate and runs as a first one; closing while it
+                // polls disconnects.
+                bool shown = false;
+                ConnectThen(main, () => { shown = main.picDisconnect.Visible && main.tabWindSpeedAndDirection.Visible; main.Close(); });
+                Assert.True(shown && main.IsWUnconnectedTabShowing());
                 Harness.WaitFor(() => false, 1000);
                 main.Close();
                 Assert.True(Harness.WaitFor(() => main.IsDisposed));
