@@ -70,6 +70,13 @@ namespace AcuVis2.Tests
                 int gap = -1;
                 Harness.Connect(main, () => gap = main.tabWindSpeedAndDirection.Height - main.panelLowerDialScreen.Bottom);
                 Assert.Equal(0, gap);
+                // A switch after a disconnect, while the window is small and the Disconnect button hidden, keeps its
+                // anchoring: on the next connection it lies inside the window.
+                Harness.Raise(main.picDisconnect, "OnClick", EventArgs.Empty);
+                Harness.WaitFor(() => false, 1000);
+                main.Lang_toolStripSplitBtn.SelectedIndex = 1;
+                Harness.Connect(main);
+                Assert.True(main.ClientRectangle.Contains(main.RectangleToClient(main.picDisconnect.RectangleToScreen(main.picDisconnect.ClientRectangle))));
             }
             finally
             {
