@@ -24,11 +24,11 @@ namespace AcuVis2
         void btn_UpdateAnalogueLoopWindSpeedScale(Object sender, EventArgs e)
         {
 
-            string speedRange = cbSpeedRangeOptions.Text;
+            string speedRange = cbSpeedRangeOptions.SelectedItem?.ToString() ?? "";
 
             // Takes the digits after the first '-' and skips spaces and any further '-'. A range
-            // reading "0 - 50 m/s" yields 50. Text without a '-' yields 0, and the handler returns
-            // before touching the sensor.
+            // reading "0 - 50 m/s" yields 50. No range chosen, or text without a '-', yields 0, and
+            // the handler returns before touching the sensor.
             int ScaleNumber = 0;
             int i = 0;
             // look for the '-' 

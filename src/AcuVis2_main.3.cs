@@ -432,9 +432,10 @@ namespace AcuVis2
 
         /// <summary>
         /// Replacing the character with '\0' discards every typed key, so the control cannot be
-        /// edited from the keyboard.
+        /// edited from the keyboard. Mono, unlike Windows, takes the '\0' (Enter included) as an edit
+        /// that drops the combo box's chosen item; marking the key handled keeps the choice.
         /// </summary>
-        private void disallow_KeyPress(object sender, KeyPressEventArgs e) { e.KeyChar = '\0'; }
+        private void disallow_KeyPress(object sender, KeyPressEventArgs e) { e.KeyChar = '\0'; e.Handled = true; }
 
         private void SetMaxSetpoint(int m)
         {

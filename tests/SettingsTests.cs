@@ -183,7 +183,13 @@ namespace AcuVis2.Tests
         [Fact]
         public void RangeUpdateWithACustomRangeAndNoChoiceSendsNothing()
         {
-            Connected("FT055", "SV? 6.40", "PT?P P22,LTD", "CL? N0022");
+            // It is connected after a sensor with a standard range (0 - 65 m/s chosen), in the same window.
+            main = Harness.OpenMain("cable FTK" + serial.Substring(2) + " FT055", "SN? " + serial, "SV? 6.40", "PT?P P22,LTD", "cable " + Cable + " FT055", "SN? " + serial, "SV? 6.40", "PT?P P22,LTD", "CL? N0022");
+            main.cbDeviceList.SelectedIndex = 0;
+            Harness.Connect(main);
+            Harness.Raise(main.picDisconnect, "OnClick", EventArgs.Empty);
+            main.cbDeviceList.SelectedIndex = 1;
+            Harness.Connect(main);
             Open(main.tabAnalogue);
             Assert.Equal(Harness.Text("lgx_Custom"), main.SpeedRange_textBox.Text);
             Sensor_USB.StartLogging();
