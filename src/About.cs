@@ -31,9 +31,15 @@ namespace AcuVis2
 
         private void btnOK_Click(object sender, EventArgs e)
         {
+            Close();
+        }
+
+        // However the box closes (OK, the title bar's X, Alt+F4), the caller gets its window back.
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
             if (Owner != null)
                 Owner.Enabled = true;
-            Close();
+            base.OnFormClosed(e);
         }
     }
 }

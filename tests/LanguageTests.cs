@@ -100,6 +100,12 @@ namespace AcuVis2.Tests
                 Application.DoEvents();
                 Assert.True(about.IsDisposed);
                 Assert.True(main.Enabled);
+                // Closed by its title bar's X instead, it gives the main window back too.
+                main.About_Button.PerformClick();
+                about = main.OwnedForms.OfType<About>().Single();
+                about.Close();
+                Application.DoEvents();
+                Assert.True(about.IsDisposed && main.Enabled);
             }
             finally
             {
