@@ -158,10 +158,9 @@ namespace AcuVis2
                     if (System.Threading.Thread.CurrentThread.CurrentCulture.Name == "fr-FR")
                     {
                         add = "Date,Heure,No de Série,Version du Logiciel,Courant à la Référence,Courant d'Erreur,Échelle de la Vit,Pt de Déclenchement,Limite de Courant,Filtre de la Vit du Vent,Direction de Référence\n";
-                        // The French and default headers use the ANSI code page and the Chinese
-                        // one uses code page 65001 (UTF-8). Rows appended below go through
-                        // File.AppendText, which writes UTF-8.
-                        System.IO.File.AppendAllText(filepath, add, Encoding.Default);
+                        // The headers are written in UTF-8 (code page 65001), as the rows appended
+                        // below through File.AppendText are.
+                        System.IO.File.AppendAllText(filepath, add, Encoding.UTF8);
                     }
                     else if (Thread.CurrentThread.CurrentCulture.Name == "zh-CN")
                     {
@@ -171,7 +170,7 @@ namespace AcuVis2
                     else
                     {
                         add = "Date,Time,Serial No,Software Version,Datum Current,Error Current,Wind Speed Range,Heater Setpoint,Heater Current Limit,Wind Velocity Filter,Datum Offset\n";
-                        System.IO.File.AppendAllText(filepath, add, Encoding.Default);
+                        System.IO.File.AppendAllText(filepath, add, Encoding.UTF8);
                     }
                 }
                 catch
@@ -380,11 +379,11 @@ namespace AcuVis2
                 // Item 3 is wind speed in m/s
                 if (is_Typhoon090 && !is_error)
                 {
-                    // Needs at least four comma-separated items. A shorter reply throws
-                    // IndexOutOfRangeException rather than counting as an error.
+                    // Needs at least four comma-separated items; a shorter reply counts as an error.
                     string[] items = wind_speed_direction_text.Split(',');
-                    if (float.TryParse(items[1], numFormat, provider, out wind_dir) == false) is_error = true;
-                    if (float.TryParse(items[3], numFormat, provider, out wind_speed) == false) is_error = true;
+                    if (items.Length < 4) is_error = true;
+                    else if (float.TryParse(items[1], numFormat, provider, out wind_dir) == false) is_error = true;
+                    else if (float.TryParse(items[3], numFormat, provider, out wind_speed) == false) is_error = true;
                     
                     WarningsForm.RecordInfo(WarningsForm.RecordDataType.Readings_non_polar, items[0]);
                 }
@@ -726,15 +725,14 @@ namespace AcuVis2
         }
 
         /// <summary>
-        /// Returns value × 1000 / ms, left-padded with zeros to four characters. With ms 250, "0,5"
-        /// gives 2, sent as "0002". The quotient is formatted in the current culture and is not
-        /// cut, so 1 with ms 300 gives "3.333333", or the same with a comma. float.Parse throws
-        /// FormatException on non-numeric text.
+        /// Returns value × 1000 / ms, rounded to a whole count and left-padded with zeros to four
+        /// characters. With ms 250, "0,5" gives 2, sent as "0002", and 1 with ms 300 gives "0003".
+        /// float.Parse throws FormatException on non-numeric text.
         /// </summary>
         string msToUnit(string a, int ms)
         {
             a = a.Replace(",", ".");
-            a = ((float.Parse(a, CultureInfo.InvariantCulture.NumberFormat) * 1000) / ms).ToString();
+            a = Math.Round((float.Parse(a, CultureInfo.InvariantCulture.NumberFormat) * 1000) / ms).ToString();
             while (a.Length < 4) a = "0" + a;
             return a;
 

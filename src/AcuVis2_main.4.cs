@@ -655,6 +655,10 @@ namespace AcuVis2
             // table.
             Sensor_USB.Command("UCCLEAR");
             Response = Sensor_USB.Query("UC?");
+            if (Response == "")
+            {
+                return ucte.sensor_did_not_respond;
+            }
             UCT_rows = int.Parse(Response.Substring(0, 2));
             if (UCT_rows > 0)
             {
@@ -1038,11 +1042,12 @@ namespace AcuVis2
         }
 
         /// <summary>
-        /// Cuts to two decimals toward zero rather than rounding, e.g. 1.909 gives 1.90.
+        /// Cuts to two decimals toward zero rather than rounding, e.g. 1.909 gives 1.90; float
+        /// error under a thousandth of a hundredth is not cut, so 2 × 1.05 gives 2.10.
         /// </summary>
         private float dp2(float f)
         {
-            return ((int)(f * 100)) / 100f;
+            return ((int)Math.Round(f * 100, 3)) / 100f;
         }
 
 

@@ -343,7 +343,12 @@ namespace AcuVis2
 				{
 					SetLblStatus(Local_Resource.GetString("lgx_Sensor_is_not_responding"));
 					SI = null;
+					StopProgressBar();
 				}
+			}
+			else
+			{
+				StopProgressBar();
 			}
 
 			lblStatusUnconnected.ForeColor = Color.Red;

@@ -25,8 +25,9 @@ namespace AcuVis2
         public static void Enable_current_loops_as_we_disconnect()
         {
             // The two flags turn repeated calls into no-ops until the other method runs or
-            // Reset_loop_flags clears them.
-            if (loops_enabled) return;
+            // Reset_loop_flags clears them. A call that returns here does not disconnect either, so
+            // the ramp-test flag is spent.
+            if (loops_enabled) { do_not_disconnect_during_ramp_test = false; return; }
 
             string stored_lblCLstatus_text = Local_Resource.GetString("Updating_Settings");
             Main.lblCLstatus.Text = stored_lblCLstatus_text;
@@ -297,6 +298,8 @@ namespace AcuVis2
             Main.btnWriteLogfile.Enabled = true;
             Main.picDisconnect.Enabled = true;
             Main.tabControl1.Enabled = true;
+            // The port kept open for the test is closed now.
+            Sensor_USB.Disconnect();
         }
 
         public static void Update_CurrentOffsetBy180Datum_and_errorcurrent()

@@ -87,10 +87,10 @@ namespace AcuVis2
             // cancels the close.
             if (!ignoreClosingEvent) // is set when sensor reconnected and closed automagically
             {
-                mainForm.disconnect_warning_displayed = false;
-                Owner.Enabled = true;
                 if (MessageBox.Show(Local_Resource.GetString("lgx_Are_you_sure_"), Local_Resource.GetString("lgx_Warning"), MessageBoxButtons.YesNoCancel) == DialogResult.Yes)
                 {
+                    mainForm.disconnect_warning_displayed = false;
+                    Owner.Enabled = true;
                     mainForm.SetupNotConnectedDisplay();        //in brackets, definition in Main_progfunction.cs
                     mainForm.ResetForNewConnection();
                 }

@@ -103,8 +103,8 @@ namespace AcuVis2
             /// </summary>
             public int ConnNumber;
             /// <summary>
-            /// Not saved, so after loading it is 0 until ValidateCurrentSettingsAgainstFirst sets
-            /// it. It indexes warnings, so it holds only while the list is not reordered or
+            /// Not saved: LoadSettings sets it again on the flagged records it loads, and
+            /// ValidateCurrentSettingsAgainstFirst on this connection's. It indexes warnings, so it holds only while the list is not reordered or
             /// rebuilt.
             /// </summary>
             [XmlIgnore]
@@ -418,9 +418,9 @@ namespace AcuVis2
 
                     lisWitem p = new lisWitem();
                     p.warningIndex = warnings.IndexOf(a);
-                    // original is set only when a warning is raised. On other records it is 0, so
-                    // this reads the first record in the list.
-                    p.originalParam = warnings[a.original].param;
+                    // original is set only when a warning is raised; a record not flagged is the
+                    // same as the original, so it is its own.
+                    p.originalParam = a.Warning ? warnings[a.original].param : a.param;
                     getList.Add(p);
                     // Rows are coloured, and the accept button offered, only when the current
                     // connection is shown.
@@ -799,6 +799,7 @@ namespace AcuVis2
                 if (System.IO.File.Exists(filename))
                 {
                     Info[] settings = new Info[0];
+                    settingsLoaded = false;
                     try
                     {
                         using (StreamReader sr = new StreamReader(filename))
@@ -834,6 +835,12 @@ namespace AcuVis2
                         if (j.type == RecordDataType.SpeedAndDirectionFilter && j.param == "Enabled") j.param = "E";
                         if (j.type == RecordDataType.SelectiveFilter && j.param == "Disabled") j.param = "D,010" ;
                         warnings.Add(j);
+                    }
+                    // A record flagged in an earlier session points, as ValidateCurrentSettingsAgainstFirst
+                    // sets it, at the first record of its type in the earliest connection.
+                    foreach (Info j in settings.Where(s => s.Warning))
+                    {
+                        j.original = warnings.IndexOf(warnings.Where(x => x.type == j.type).OrderBy(x => x.ConnNumber).ThenBy(x => x.dt).First());
                     }
                 }
                 else

@@ -190,13 +190,13 @@ namespace AcuVis2
 
             lisPlatforms.Items.Clear();
             // The guard keeps the platform and comment handlers from saving while the form fills
-            // the controls itself.
+            // the controls itself, and until a command is selected.
             SaveChanges_to_platforms_disabled = true;
             foreach (String p in hostCommands.PlatformList)
             {
                 lisPlatforms.Items.Add(p);
             }
-            SaveChanges_to_platforms_disabled = false;
+            SaveChanges_to_platforms_disabled = selectedCommand == null;
 
             if (SI != null)
             {
@@ -359,6 +359,7 @@ namespace AcuVis2
 
         void btnGet_Click(object sender, EventArgs e)
         {
+            if (selectedCommand == null) return;
             txtDescriptionShow.Text = DevCmdNumDescIO.Load(selectedCommand.Num);
             // Yellow marks that the box holds the file text; it reaches the command only when Save
             // is pressed.
@@ -722,7 +723,8 @@ namespace AcuVis2
         void btnSaveDescriptionToShow_Click(object sender, EventArgs e)
         {
             // Save writes the whole command list. With Delete File ticked, the per-command file is
-            // removed and Get is disabled.
+            // removed and Get is disabled. With no command selected there is nothing to save.
+            if (selectedCommand == null) return;
             selectedCommand.DescriptionToShow = txtDescriptionShow.Text;
             hostCommands.SerializeToFile();
 

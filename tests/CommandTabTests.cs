@@ -174,5 +174,23 @@ namespace AcuVis2.Tests
             Assert.Equal(new[] { "$//,*//\r\n" }, Column(main.lvCommandHistory, 1));
             Assert.True(main.btnExecCmd.Enabled);
         }
+
+        [Fact]
+        public void TheDeveloperListTakesNoCommentSaveOrGetBeforeACommandIsSelected()
+        {
+            main.GetType().GetMethod("btnDbgCommandList_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(main, new object[] { main, EventArgs.Empty });
+            var form = Application.OpenForms.OfType<frmSensorCommand>().Single();
+            try
+            {
+                Harness.Field<TextBox>(form, "txtComment").Text = "a note";
+                Harness.Field<Button>(form, "btnSaveDescriptionToShow").PerformClick();
+                Harness.Field<Button>(form, "btnGet").PerformClick();
+                Assert.Null(form.selectedCommand);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
     }
 }

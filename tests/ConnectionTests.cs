@@ -99,7 +99,7 @@ namespace AcuVis2.Tests
                 WhilePolling(main,
                     (() => main.textBoxWindSpeed.Text != "", () => { bar.TempSensor = 0; bar.TempAcoustic = 0; }),
                     (() => bar.TempSensor == 30 && main.dialWindSpeed.Angle > 0 && main.dialWindDirection.Angle > 0 && main.dials_full_screen.dialWindDirection.Angle > 0, () => { }));
-                Assert.InRange(float.Parse(main.textBoxWindSpeed.Text.Substring(0, 4)), 10.5, 13.5);
+                Assert.InRange(float.Parse(main.textBoxWindSpeed.Text.Split(' ')[0]), 10.5, 13.5);
                 Assert.InRange(int.Parse(main.textBoxWindDirection.Text.Substring(0, 3)), 190, 210);
                 Assert.InRange(bar.TempAcoustic, 9.5, 10.5);
                 Assert.True(bar.TemperatureSetPointEnabled && bar.TempSetpoint == 30);
@@ -128,6 +128,22 @@ namespace AcuVis2.Tests
                 Harness.WaitFor(() => false, 1000);
                 main.Close();
                 Assert.True(Harness.WaitFor(() => main.IsDisposed));
+            }
+            finally
+            {
+                Harness.Dispose(main);
+            }
+        }
+
+        [Fact]
+        public void ACutShortTyphoonReadingCountsAsAFailedOneAndEndsThePolling()
+        {
+            var main = Harness.OpenMain("cable FTR00003 FT057", "PT? FT752", "WV? $WIMWV,180.0*00");
+            try
+            {
+                main.BtnConnect_Click(main, EventArgs.Empty);
+                Assert.True(main.IsWUnconnectedTabShowing());
+                Assert.Equal(Harness.Text("lgx_Sensor_stopped_responding"), main.lblStatus.Text);
             }
             finally
             {

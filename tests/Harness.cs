@@ -95,6 +95,12 @@ namespace AcuVis2.Tests
         /// </summary>
         public static List<string> AnswerMessageBoxes(Action action, params DialogResult[] answers)
         {
+            return AnswerMessageBoxes(action, null, answers);
+        }
+
+        /// <summary>As above, and `seen` runs on each message box's text before it is answered.</summary>
+        public static List<string> AnswerMessageBoxes(Action action, Action<string> seen, params DialogResult[] answers)
+        {
             var texts = new List<string>();
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
@@ -102,6 +108,7 @@ namespace AcuVis2.Tests
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                 {
                     texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                    seen?.Invoke(texts.Last());
                     box.DialogResult = answers[Math.Min(texts.Count, answers.Length) - 1];
                 }
             };

@@ -263,5 +263,29 @@ namespace AcuVis2.Tests
             Assert.Equal(new[] { Harness.Text("lgx_Are_you_sure_"), Harness.Text("lgx_All_settings_changed_with_this") }, texts);
             Assert.Equal("0" + Harness.Text("lgx_degrees_"), main.DatumOffset_textBox.Text);
         }
+
+        [Fact]
+        public void AnEarlierConnectionsFlaggedRowAndAnUnflaggedTableRowRevertToTheirOriginals()
+        {
+            Connected("FT057", "UCE");
+            Connected("FT057", "UCE", "CF? D,350.0");
+            // A setting changed after connecting saves this connection's flags too.
+            main.tabControl1.SelectedTab = main.tabAdvanced;
+            main.rbOverSpeedOn.Checked = true;
+            main.btnOverSpeedUpdate.PerformClick();
+            // The next connection reads the second one's rows, flagged, from the file.
+            Connected("FT057", "UCE", "CF? D,350.0");
+            main.btnWarningsAndHistory.PerformClick();
+            var form = Application.OpenForms.OfType<WarningsForm>().Last();
+            Harness.Field<ComboBox>(form, "cbViewOption").SelectedIndex = 1;
+            var rows = Harness.Field<ListView>(form, "lisW").Items.Cast<ListViewItem>().ToList();
+            rows.Single(i => i.SubItems[1].Text == Harness.Text("lgx_Datum_Offset") && i.SubItems[3].Text != "").Selected = true;
+            rows.Single(i => i.SubItems[1].Text == Harness.Text("lgx_User_Calibration_Table")).Selected = true;
+            Sensor_USB.StartLogging();
+            Harness.AnswerMessageBoxes(() => Harness.Field<Button>(form, "btnRevert").PerformClick(), DialogResult.Yes, DialogResult.OK);
+            Assert.Contains("tx:$//,UCE*//", Sensor_USB.logging);
+            Sensor_USB.StopLogging();
+            Assert.Equal("0" + Harness.Text("lgx_degrees_"), main.DatumOffset_textBox.Text);
+        }
     }
 }

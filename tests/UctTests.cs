@@ -280,6 +280,16 @@ namespace AcuVis2.Tests
         }
 
         [Fact]
+        public void SaveStopsWithAMessageWhenTheSensorStopsAnsweringOnceTheClearIsConfirmed()
+        {
+            Open(Table);
+            Type(1, 1, "11");
+            var texts = Harness.AnswerMessageBoxes(() => main.btnSaveUCTtoSensor.PerformClick(), t => Harness.Profile("cable FTU00012 FT057", "silent"), DialogResult.Yes, DialogResult.OK);
+            Assert.Equal("There was a problem reprogramming the UCT:\n" + Harness.Text("ucte_sensor_did_not_respond"), texts[1]);
+            Assert.Equal(Harness.Text("lgx_Problem_setting_sensor_UCT"), main.lblStatus.Text);
+        }
+
+        [Fact]
         public void UpdateEnablesOrDisablesTheTable()
         {
             Open(Table);

@@ -26,7 +26,8 @@ namespace FTD2XX_NET
         //   <query> <value>     starting reply of that query, e.g. "SV? 4.20", "PT?P P22,LTD", "BR? 3"
         //                       (the sensor then talks at 4800 baud); any query, also one the table lacks
         //   <COMMAND>           a set command the sensor runs at power-up, e.g. "HT25", "UCW05.00,05.20"
-        //   wind <m/s>,<deg>    mean wind speed and direction (default 5,180; readings vary about it)
+        //   wind <m/s>,<deg>    mean wind speed and direction (default 5,180; readings vary about it);
+        //                       a "WV? <reply>" line fixes the reply instead
         //   temp <C>            air temperature (default 20)
         //   selftest <6 x mag>  peak magnitude of each self-test path AB,CB,CA,BA,BC,AC (default all 1)
         //   silent              the sensor never answers

@@ -111,7 +111,7 @@ namespace FTD2XX_NET
             int r;
             switch (q)
             {
-                case "WV?": return Wind();
+                case "WV?": return state.TryGetValue(q, out v) ? v : Wind();
                 case "AT?": return Acoustic();
                 case "HT?": return state["HT"] + "," + Duty().ToString("00") + "," + Temperature().ToString("0.0", Inv);
                 case "PR?":
