@@ -114,7 +114,7 @@ namespace AcuVis2
             var dirtyArea = e.ClipRectangle;
             // All drawing is placed relative to the clip rectangle, so a small partial repaint is
             // turned into a full one instead.
-            if (dirtyArea.Width < roundingSize || dirtyArea.Height < roundingSize)
+            if (dirtyArea.Width < Math.Min(roundingSize, Width) || dirtyArea.Height < Math.Min(roundingSize, Height))
             {
                 Invalidate();
                 return;

@@ -213,7 +213,7 @@ namespace AcuVis2
             if (angle_end <= angle_start)
                 e1 = angle_end + 360;
             
-            this.angle = (int)((e1 - angle_start) * (v / (last_number - first_number)));
+            this.angle = (int)((e1 - angle_start) * ((v - first_number) / (last_number - first_number)));
             this.Invalidate();
         }
             
@@ -517,7 +517,7 @@ namespace AcuVis2
             {
                 // Each space becomes a line break, so every word of Text is drawn on its own line.
                 indexWS = windspeed_direction_text.IndexOf(" ");
-                if (indexWS > 0)
+                if (indexWS >= 0)
                 {
                     // "Goes to []" becomes "Goes to \r\n[]"
                     // rest of the string is the part after splitting

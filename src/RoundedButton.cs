@@ -37,9 +37,9 @@ namespace AcuVis2
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            // A clip smaller than the corner size turns into a full repaint of the control instead
-            // of a partial one.
-            if (e.ClipRectangle.Width < radius || e.ClipRectangle.Height < radius)
+            // A clip narrower than the control (the corner fill mirrors each row across the clip) or
+            // lower than the corner size turns into a full repaint of the control instead of a partial one.
+            if (e.ClipRectangle.Width < Width || e.ClipRectangle.Height < Math.Min(radius, Height))
             {
                 this.Invalidate();
                 return;
