@@ -136,6 +136,7 @@ namespace AcuVis2
             {
                 var rounded = RoundedButton.RoundedRectangle(borderPaintArea, roundingSize);
                 e.Graphics.DrawPath(borderPen, rounded);
+                rounded.Dispose();
             }
             else
             {
@@ -154,7 +155,8 @@ namespace AcuVis2
             textArea.Height = (textSize.Height);
             if (e.ClipRectangle.Contains(textArea))
             {
-                e.Graphics.DrawString(Text, Font, new SolidBrush(ForeColor), textArea);
+                using (var textBrush = new SolidBrush(ForeColor))
+                    e.Graphics.DrawString(Text, Font, textBrush, textArea);
             }
 
             if (roundedCorners)
@@ -237,7 +239,9 @@ namespace AcuVis2
                         e.Graphics.DrawLine(ontop, xTwo - xOne, y, xTwo, y);
                     }
                 }
+                ontop.Dispose();
             }
+            borderPen.Dispose();
         }
 
 

@@ -340,6 +340,7 @@ namespace AcuVis2
                 // Outer ring. The later, smaller fills cover its centre, so only the band up to
                 // the next circle stays visible; the fill order matters.
                 gr.FillEllipse(circ1, -ClientSizeWidth / 2 + thickness / 2, -ClientSizeHeight / 2 + thickness / 2, ClientSizeWidth - thickness, ClientSizeHeight - thickness);
+                circ1.Dispose();
 
 
 
@@ -350,6 +351,7 @@ namespace AcuVis2
                 //Draw center gradient
                 LinearGradientBrush circ2 = new LinearGradientBrush(new Point(0, halfdialsize), new Point(0, -halfdialsize), Color.FromArgb(255, 255, 255, 255), Color.FromArgb(255, 0, 0, 0));
                 gr.FillEllipse(circ2, -ClientSizeWidth / 2 + radpointer / 2, -ClientSizeHeight / 2 + radpointer / 2, ClientSizeWidth - radpointer, ClientSizeHeight - radpointer);
+                circ2.Dispose();
 
                 //Draw pointer stick end shadow
                 int radpointer2 = Convert.ToInt32(0.22f * ClientSizeHeight);
@@ -358,6 +360,7 @@ namespace AcuVis2
                 // 0.22 * 350 = 77 gives a 273 px circle, leaving a 2 px rim of the previous
                 // gradient around it.
                 gr.FillEllipse(circ4, -ClientSizeWidth / 2 + radpointer2 / 2, -ClientSizeHeight / 2 + radpointer2 / 2, ClientSizeWidth - radpointer2, ClientSizeHeight - radpointer2);
+                circ4.Dispose();
 
 
                 // These ratios are of the diameter, so 0.5 would reach the edge. At 350 px the
@@ -420,6 +423,7 @@ namespace AcuVis2
                     System.Drawing.PointF[] pts = new PointF[] { p1, p2, p3};
                     SolidBrush myBrush = new SolidBrush(Color.White);
                     gr.FillPolygon(myBrush, pts);
+                    myBrush.Dispose();
     
 
                     Font current_font;
@@ -456,6 +460,7 @@ namespace AcuVis2
                             Font test_size_font = new Font("Arial", fontsize_current);   
 
                             SizeF text_width = gr.MeasureString(String_format, test_size_font);
+                            test_size_font.Dispose();
                             width_of_approx_string_WINDSPEED = text_width.Width / ClientSizeWidth;
 
                             fontsize_current++;
@@ -489,9 +494,10 @@ namespace AcuVis2
                         
                         // The label is centred on the text circle, at the angle of its tick's left
                         // corner.
-                        gr.DrawString(printcharacter, current_font, new System.Drawing.SolidBrush(Color.LightGray), new PointF(textcirclewidth * xpos_scale_left_relative, textcirclethith * ypos_scale_left_relative), sf);                        //Draw text in the middle
+                        gr.DrawString(printcharacter, current_font, Brushes.LightGray, new PointF(textcirclewidth * xpos_scale_left_relative, textcirclethith * ypos_scale_left_relative), sf);                        //Draw text in the middle
 
                     }
+                    current_font.Dispose();
 
                     current_major_division += (int)major_division_step;
 
@@ -508,7 +514,7 @@ namespace AcuVis2
             string windspeed_direction_text = this.Text;         //thanks to this, I can then use letter . anywhere inside dial                        
 
             int indexWS, fontsize1;
-            Font fontWindSpeedDirection;
+            Font fontWindSpeedDirection = null;
 
             string windspeed_direction_text_splitwords;
             float width_WS_relative;
@@ -536,6 +542,7 @@ namespace AcuVis2
             // above the size that met it.
             do
             {
+                fontWindSpeedDirection?.Dispose();
                 fontWindSpeedDirection = new Font("Arial", fontsize1);
                 width_WS_relative = gr.MeasureString("XXXXXX", fontWindSpeedDirection).Width / ClientSizeWidth;
                 fontsize1++;
@@ -543,7 +550,10 @@ namespace AcuVis2
             } // check for dynamic font size according to selection and  stringlength you can adjust Width of Dial
             while (width_WS_relative < width_WS_string_relative);
             // Centred 14% of the diameter below the dial centre, which is 49 px at 350 px.
-            gr.DrawString(windspeed_direction_text_splitwords, fontWindSpeedDirection, new System.Drawing.SolidBrush(windspeed_direction_text_color), new PointF(0.0f, ((float)0.14 * ClientSizeHeight)), sf);
+            using (SolidBrush textBrush = new System.Drawing.SolidBrush(windspeed_direction_text_color))
+                gr.DrawString(windspeed_direction_text_splitwords, fontWindSpeedDirection, textBrush, new PointF(0.0f, ((float)0.14 * ClientSizeHeight)), sf);
+            fontWindSpeedDirection.Dispose();
+            sf.Dispose();
         }
 
 
@@ -605,10 +615,12 @@ namespace AcuVis2
             shadowBrush = new System.Drawing.SolidBrush(color_point); //color_point  = black
             // Draw polygon to screen.
             gr.FillPolygon(shadowBrush, shadowcurvePoints);
+            shadowBrush.Dispose();
 
 
             pointerbrush = new System.Drawing.SolidBrush(color_rod);      // color_rod = CornflowerBlue
             gr.FillPolygon(pointerbrush, curvePoints);
+            pointerbrush.Dispose();
 
 
 
@@ -629,6 +641,7 @@ namespace AcuVis2
                 {
                     this.components.Dispose();
                 }
+                this.refreshTimer.Dispose();
             }
             base.Dispose(disposing);
         }

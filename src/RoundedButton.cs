@@ -90,6 +90,9 @@ namespace AcuVis2
                 int em3 = e.ClipRectangle.X + e.ClipRectangle.Width;
                 e.Graphics.DrawLine(background, em3-w, y, em3, y);
             }
+            border.Dispose();
+            background.Dispose();
+            path.Dispose();
 
         }
 

@@ -52,6 +52,8 @@ namespace AcuVis2
             e.Graphics.TranslateTransform(Width / 2, Height / 2);
             e.Graphics.RotateTransform(RotateAngle);
             e.Graphics.DrawString(RotatedText, Font, brush, 0, 0, stringFormat);
+            brush.Dispose();
+            stringFormat.Dispose();
             // The base paint still draws the ordinary Text, unrotated, on top of RotatedText.
             base.OnPaint(e);
         }
