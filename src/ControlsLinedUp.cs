@@ -67,7 +67,7 @@ namespace AcuVis2
                                 //Switch the foreground colour of the control to one of our colors
                                 circ.ForeColor = Colors[counter];
                                 //Now print the Pixel height next to the control
-                                string str = (circ.Top) + ":" + circ.Name;
+                                string str = PixelHeight + ":" + circ.Name;
                                 // Exact type checks, so subclasses of these types keep their text.
                                 // Labels 5 pixels wide or narrower also keep their text.
                                 if (circ.GetType() == typeof(TextBox))
@@ -102,7 +102,7 @@ namespace AcuVis2
                                 if (circ.GetType() == typeof(ComboBox))
                                 {
                                     ((ComboBox)circ).Items[0] = str.ToString();
-                                    ((ComboBox)circ).SelectedItem = 0;
+                                    ((ComboBox)circ).SelectedIndex = 0;
                                     ((ComboBox)circ).AutoScrollOffset = new Point(0, 0);
                                 }
                                 

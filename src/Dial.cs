@@ -394,9 +394,10 @@ namespace AcuVis2
 
                 // loop control variable: refers to angles
                 float angle_cursor = angle_start;
-                // Runs from First_number to Last_number inclusive. The speed dial gets 6 ticks at
-                // 150, 198 … 390; the direction dial gets 9, and the ninth lands on the first.
-                while (current_major_division <= last_number)
+                int tick = 0;
+                // Angle_Intervals + 1 ticks, labelled First_number to Last_number. The speed dial gets 6
+                // ticks at 150, 198 … 390; the direction dial gets 9, and the ninth lands on the first.
+                while (tick <= angle_intervals)
                 {                    // next degrees from start angle
                     double radians = Math.PI * ((double)angle_cursor) / 180;
 
@@ -499,7 +500,7 @@ namespace AcuVis2
                     }
                     current_font.Dispose();
 
-                    current_major_division += (int)major_division_step;
+                    current_major_division = first_number + (last_number - first_number) * ++tick / angle_intervals;
 
                    
                     angle_cursor += angleStep;
