@@ -260,6 +260,13 @@ namespace AcuVis2
             Error_Table[4, 3] = "P";
             Error_Table[4, 4] = "P";
             Error_Table[4, 5] = "P";
+            for (int row = 5; row < NO_OF_FAILURE_MODES; row++)
+            {
+                for (int col = 0; col < 6; col++)
+                {
+                    Error_Table[row, col] = "P";
+                }
+            }
         }
 
         private void PopulateFailureModeDictionary()
@@ -513,7 +520,7 @@ namespace AcuVis2
                 max_point = AB_Derivative.Length;
             }
             // Clamped to 1 rather than 0 because the leftward loop reads Derivative[i - 1].
-            if (min_point < 0)
+            if (min_point < 1)
             {
                 min_point = 1;
             }
@@ -576,7 +583,7 @@ namespace AcuVis2
             {
                 max_point = BA_Derivative.Length;
             }
-            if (min_point < 0)
+            if (min_point < 1)
             {
                 min_point = 1;
             }
@@ -622,7 +629,7 @@ namespace AcuVis2
             {
                 max_point = BC_Derivative.Length;
             }
-            if (min_point < 0)
+            if (min_point < 1)
             {
                 min_point = 1;
             }
@@ -668,7 +675,7 @@ namespace AcuVis2
             {
                 max_point = CB_Derivative.Length;
             }
-            if (min_point < 0)
+            if (min_point < 1)
             {
                 min_point = 1;
             }
@@ -714,7 +721,7 @@ namespace AcuVis2
             {
                 max_point = CA_Derivative.Length;
             }
-            if (min_point < 0)
+            if (min_point < 1)
             {
                 min_point = 1;
             }
@@ -760,7 +767,7 @@ namespace AcuVis2
             {
                 max_point = AC_Derivative.Length;
             }
-            if (min_point < 0)
+            if (min_point < 1)
             {
                 min_point = 1;
             }
@@ -808,13 +815,13 @@ namespace AcuVis2
                 AB_Minima = 1;
             }
             // Looks for local minima, where the derivative turns from negative to positive,
-            // between the main and first peaks. When slot 1 holds 0 or 1 the range is empty and
-            // the value set above stands.
+            // between the main and first peaks, and keeps the deepest. When slot 1 holds 0 or 1
+            // the range is empty and the value set above stands.
             for (int i = AB_Maxima[0] + 2; i < AB_Maxima[1]; i++)
             {
                 if ((AB_Derivative[i - 1] < 0) && (AB_Derivative[i] > 0))
                 {
-                    if (AB_Minima == 0 || (AB_Derivative[i] < AB_Minima))
+                    if (AB_Minima == 0 || (AB_Spline[i] < AB_Spline[AB_Minima]))
                     {
                         AB_Minima = i;
                     }
@@ -830,7 +837,7 @@ namespace AcuVis2
             {
                 if ((BA_Derivative[i - 1] < 0) && (BA_Derivative[i] > 0))
                 {
-                    if (BA_Minima == 0 || (BA_Derivative[i] < BA_Minima))
+                    if (BA_Minima == 0 || (BA_Spline[i] < BA_Spline[BA_Minima]))
                     {
                         BA_Minima = i;
                     }
@@ -846,7 +853,7 @@ namespace AcuVis2
             {
                 if ((BC_Derivative[i - 1] < 0) && (BC_Derivative[i] > 0))
                 {
-                    if (BC_Minima == 0 || (BC_Derivative[i] < BC_Minima))
+                    if (BC_Minima == 0 || (BC_Spline[i] < BC_Spline[BC_Minima]))
                     {
                         BC_Minima = i;
                     }
@@ -862,7 +869,7 @@ namespace AcuVis2
             {
                 if ((CB_Derivative[i - 1] < 0) && (CB_Derivative[i] > 0))
                 {
-                    if (CB_Minima == 0 || (CB_Derivative[i] < CB_Minima))
+                    if (CB_Minima == 0 || (CB_Spline[i] < CB_Spline[CB_Minima]))
                     {
                         CB_Minima = i;
                     }
@@ -878,7 +885,7 @@ namespace AcuVis2
             {
                 if ((CA_Derivative[i - 1] < 0) && (CA_Derivative[i] > 0))
                 {
-                    if (CA_Minima == 0 || (CA_Derivative[i] < CA_Minima))
+                    if (CA_Minima == 0 || (CA_Spline[i] < CA_Spline[CA_Minima]))
                     {
                         CA_Minima = i;
                     }
@@ -894,7 +901,7 @@ namespace AcuVis2
             {
                 if ((AC_Derivative[i - 1] < 0) && (AC_Derivative[i] > 0))
                 {
-                    if (AC_Minima == 0 || (AC_Derivative[i] < AC_Minima))
+                    if (AC_Minima == 0 || (AC_Spline[i] < AC_Spline[AC_Minima]))
                     {
                         AC_Minima = i;
                     }
@@ -914,15 +921,15 @@ namespace AcuVis2
             AxisRatioTable = new string[9]; //Add Ratios and axis Discrimination
 
             // Rows are paths in the order AB, BA, BC, CB, CA, AC. Columns are the main, first and
-            // second peak. Slots whose index is 0 keep their default of zero magnitude and
-            // frequency.
+            // second peak. Slots whose index is 0, or 1 for the first peak ("no first peak"), keep
+            // their default of zero magnitude and frequency.
             Peak_Data = new NA_POINT_PAIR[6, 3];
             Trough_Data = new NA_POINT_PAIR[6];
 
             // The main peak is always recorded, even when its index is 0.
             Peak_Data[0, 0].freq = Frequency_Set_Exp[AB_Maxima[0]];
             Peak_Data[0, 0].magnitude = AB_Spline[AB_Maxima[0]];
-            if (AB_Maxima[1] != 0)
+            if (AB_Maxima[1] > 1)
             {
                 Peak_Data[0, 1].freq = Frequency_Set_Exp[AB_Maxima[1]];
                 Peak_Data[0, 1].magnitude = AB_Spline[AB_Maxima[1]];
@@ -942,7 +949,7 @@ namespace AcuVis2
 
             Peak_Data[1, 0].freq = Frequency_Set_Exp[BA_Maxima[0]];
             Peak_Data[1, 0].magnitude = BA_Spline[BA_Maxima[0]];
-            if (BA_Maxima[1] != 0)
+            if (BA_Maxima[1] > 1)
             {
                 Peak_Data[1, 1].freq = Frequency_Set_Exp[BA_Maxima[1]];
                 Peak_Data[1, 1].magnitude = BA_Spline[BA_Maxima[1]];
@@ -960,7 +967,7 @@ namespace AcuVis2
 
             Peak_Data[2, 0].freq = Frequency_Set_Exp[BC_Maxima[0]];
             Peak_Data[2, 0].magnitude = BC_Spline[BC_Maxima[0]];
-            if (BC_Maxima[1] != 0)
+            if (BC_Maxima[1] > 1)
             {
                 Peak_Data[2, 1].freq = Frequency_Set_Exp[BC_Maxima[1]];
                 Peak_Data[2, 1].magnitude = BC_Spline[BC_Maxima[1]];
@@ -978,7 +985,7 @@ namespace AcuVis2
 
             Peak_Data[3, 0].freq = Frequency_Set_Exp[CB_Maxima[0]];
             Peak_Data[3, 0].magnitude = CB_Spline[CB_Maxima[0]];
-            if (CB_Maxima[1] != 0)
+            if (CB_Maxima[1] > 1)
             {
                 Peak_Data[3, 1].freq = Frequency_Set_Exp[CB_Maxima[1]];
                 Peak_Data[3, 1].magnitude = CB_Spline[CB_Maxima[1]];
@@ -996,7 +1003,7 @@ namespace AcuVis2
 
             Peak_Data[4, 0].freq = Frequency_Set_Exp[CA_Maxima[0]];
             Peak_Data[4, 0].magnitude = CA_Spline[CA_Maxima[0]];
-            if (CA_Maxima[1] != 0)
+            if (CA_Maxima[1] > 1)
             {
                 Peak_Data[4, 1].freq = Frequency_Set_Exp[CA_Maxima[1]];
                 Peak_Data[4, 1].magnitude = CA_Spline[CA_Maxima[1]];
@@ -1014,7 +1021,7 @@ namespace AcuVis2
 
             Peak_Data[5, 0].freq = Frequency_Set_Exp[AC_Maxima[0]];
             Peak_Data[5, 0].magnitude = AC_Spline[AC_Maxima[0]];
-            if (AC_Maxima[1] != 0)
+            if (AC_Maxima[1] > 1)
             {
                 Peak_Data[5, 1].freq = Frequency_Set_Exp[AC_Maxima[1]];
                 Peak_Data[5, 1].magnitude = AC_Spline[AC_Maxima[1]];
@@ -1031,12 +1038,12 @@ namespace AcuVis2
             }
 
             //Check for painted boards
-            if (AB_Maxima[0] >= FREQ_1000HZ)
+            if (AB_Maxima[0] >= FREQ_1000HZ && BC_Maxima[0] >= FREQ_1000HZ && CA_Maxima[0] >= FREQ_1000HZ)
             {
                 // Correlation runs from 53 grid steps (993.75 Hz) below the pair's main peak to
                 // the end of the sweep. Both paths of a pair use the first path's offset. That
-                // keeps the two arrays the same length, as Pearson requires. A negative offset
-                // makes ConstrainedCopy throw, which CheckResults reports as a fail.
+                // keeps the two arrays the same length, as Pearson requires. The condition above
+                // keeps each offset from being negative.
                 int offset1 = AB_Maxima[0] - FREQ_1000HZ;    //Roughly 1000hz lower than the magnitude bump
                 double[] tempAB_Mag_Array = new double[AB_Spline.Length - offset1];
                 double[] tempBA_Mag_Array = new double[BA_Spline.Length - offset1];
@@ -1157,7 +1164,7 @@ namespace AcuVis2
                 // Both bounds are inclusive, so a main peak of 0.6 or 1.4 fails. Low is checked
                 // before high for each path, so each path gets one mark: row 2 for low, row 1 for
                 // high.
-                ReasonCodes_str = FailureModeStrings[FailureMode.MainPeakLow];
+                ReasonCodes_str = ReasonCodeStrings[FailureMode.MainPeakLow];
                 result += 100;
                 //AB
                 if (Peak_Data[0, 0].magnitude <= PEAK_LOWER_LIMIT)
@@ -1420,7 +1427,7 @@ namespace AcuVis2
             {
                 // Low marks go to row 7 and high marks to row 6. Low is checked first, so each
                 // path gets at most one mark.
-                ReasonCodes_str = FailureModeStrings[FailureMode.MainPeakFreqHigh];
+                ReasonCodes_str = ReasonCodeStrings[FailureMode.MainPeakFreqHigh];
                 result += 100;
                 //AB
                 if (Peak_Data[0, 0].freq <= min_peak_freq)
@@ -1521,14 +1528,14 @@ namespace AcuVis2
 
             //Test 7 Magnitude 1kHz prior to primary peak too large
             double Mag1000Hz_threshold;
-            if (AB_Maxima[0] >= FREQ_1000HZ)
+            if (AB_Maxima[0] >= FREQ_1000HZ && BA_Maxima[0] >= FREQ_1000HZ && BC_Maxima[0] >= FREQ_1000HZ &&
+                CB_Maxima[0] >= FREQ_1000HZ && CA_Maxima[0] >= FREQ_1000HZ && AC_Maxima[0] >= FREQ_1000HZ)
             {
                 Mag1000Hz_threshold = MAX_UNPAINTED_34KHZ;
 
                 // Reads the spline 53 grid steps (993.75 Hz) below each path's main peak, and a
-                // value above 0.2 fails. Only AB's main peak is checked against the start: another
-                // path's fewer than 53 points from it gives a negative index. That throws, and
-                // CheckResults then returns false.
+                // value above 0.2 fails. The test runs only when every path's main peak lies at
+                // least 53 points above the start, so no index is negative.
                 if ((AB_Spline[AB_Maxima[0] - FREQ_1000HZ] > Mag1000Hz_threshold) ||
                     (BA_Spline[BA_Maxima[0] - FREQ_1000HZ] > Mag1000Hz_threshold) ||
                     (BC_Spline[BC_Maxima[0] - FREQ_1000HZ] > Mag1000Hz_threshold) ||

@@ -10,11 +10,12 @@ namespace AcuVis2.Tests
         const double Step = 75;
 
         // A sweep as the sensor sends it: per point, six (Re, Im) pairs in path order AB, CB, CA, BA, BC, AC,
-        // each path one resonance at the frequency ResultsProcessor expects for the material temperature.
-        internal static int[] Sweep(int materialTemp, double[] peakMagnitudes, double peakShiftHz = 0)
+        // each path one resonance at the frequency ResultsProcessor expects for the material temperature;
+        // by default the sweep ends 1.5 kHz past it.
+        internal static int[] Sweep(int materialTemp, double[] peakMagnitudes, double peakShiftHz = 0, int points = 0)
         {
             double peak = Math.Round(331.45 * Math.Sqrt((materialTemp + 273.15) / 273.15) / 0.0097) + peakShiftHz;
-            int points = (int)((peak + 1500 - Start) / Step) + 1;
+            points = points > 0 ? points : (int)((peak + 1500 - Start) / Step) + 1;
             var nums = new int[points * 12];
             for (int p = 0; p < points; p++)
             {
@@ -41,13 +42,21 @@ namespace AcuVis2.Tests
             Assert.Contains("CA: Main peak too low", processor.FailedResultSummary);
         }
 
-        // A peak under 1 kHz above the sweep's start is judged (and named) like any other.
+        // A peak under 1 kHz above the sweep's start is judged (and named) like any other, on any path.
         [Fact]
         public void PeakNearTheSweepStartFailsNamingTheRule()
         {
             var processor = new ResultsProcessor();
             Assert.False(processor.CheckResults(Sweep(20, new[] { 1.0, 1.0, 1.0, 1.0, 1.0, 1.0 }, -5000), false, Start, Step, 20));
             Assert.Contains("AB: Frequency of main peak too low", processor.FailedResultSummary);
+
+            // Only the BC pair (CB and BC, the second and fifth of the frame) resonates near the start.
+            int[] sweep = Sweep(20, new[] { 1.0, 1.0, 1.0, 1.0, 1.0, 1.0 }), near = Sweep(20, new[] { 1.0, 1.0, 1.0, 1.0, 1.0, 1.0 }, -5000, sweep.Length / 12);
+            for (int i = 0; i < sweep.Length; i += 12)
+                foreach (int path in new[] { 2, 3, 8, 9 })
+                    sweep[i + path] = near[i + path];
+            Assert.False(processor.CheckResults(sweep, false, Start, Step, 20));
+            Assert.Equal("BC: Magnitude high at 30kHz\r\nCB: Magnitude high at 30kHz\r\nBC: Frequency of main peak too low\r\nCB: Frequency of main peak too low", processor.FailedResultSummary.TrimEnd());
         }
 
         // Each failed rule is a line of its own: here the CA/AC correlation, then AB's 1 kHz rule.
