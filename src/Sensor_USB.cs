@@ -692,13 +692,17 @@ namespace AcuVis2
             FTDIruntime.Purge();
             FTDIruntime.Write(barr, barr.Length, ref bytes_written);
 
-            // Forces at least one 90 ms wait before the transmit queue is checked.
+            // Forces at least one 90 ms wait before the transmit queue is checked. A queue that
+            // has not emptied within about 1 s is given up on, as in Start_Transmission_bytes.
             bytes_written = 1;
+            Stopwatch timer = Stopwatch.StartNew();
 
             while (bytes_written > 0)
             {
                 Thread.Sleep(90);
                 FTDIruntime.GetTxBytesWaiting(ref bytes_written);
+                if (timer.ElapsedMilliseconds > 1000)
+                    break;
             }
 
             // The reply comes at 19200 baud. The purge after switching drops anything received at

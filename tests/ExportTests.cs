@@ -83,5 +83,29 @@ namespace AcuVis2.Tests
                 Harness.Dispose(main);
             }
         }
+
+        [Fact]
+        public void ACableThatStallsAtTheSelfTestRequestFailsTheSelfTestInsteadOfHanging()
+        {
+            var main = Harness.OpenMain("cable FTS00053 FT057", "stall");
+            string profile = Environment.GetEnvironmentVariable("FTD2XX_PROFILE");
+            bool hung = false;
+            try
+            {
+                Harness.Connect(main);
+                // Should the export wait on the stalled cable for good, the cable is pulled after 20 s, which ends it.
+                List<string> texts;
+                using (new System.Threading.Timer(_ => { hung = true; File.Delete(profile); }, null, 20000, Timeout.Infinite))
+                    texts = Export(main, true);
+                Assert.False(hung);
+                Assert.StartsWith("Testing shows that the sensor's main controller has a fault.", texts[0]);
+                Assert.Equal("The diagnostic file has been saved.", texts[1]);
+                Assert.Contains("Test result:Fail\r\n", File.ReadAllText(file));
+            }
+            finally
+            {
+                Harness.Dispose(main);
+            }
+        }
     }
 }

@@ -30,6 +30,8 @@ namespace FTD2XX_NET
         //   temp <C>            air temperature (default 20)
         //   selftest <6 x mag>  peak magnitude of each self-test path AB,CB,CA,BA,BC,AC (default all 1)
         //   silent              the sensor never answers
+        //   stall               the cable stops sending at the self-test request: from then on what is
+        //                       written stays in its transmit queue
         //   combined            WV? replies carry the AT? reply after the third field
         // The file is read again at every driver call when its text (or the variable) has changed, so a
         // test pulls a cable by rewriting or deleting the file. A sensor keeps its state for as long as
@@ -167,11 +169,12 @@ namespace FTD2XX_NET
             return st;
         }
 
-        // Writes go to the sensor at once, so nothing ever waits to be sent.
+        // Writes go to the sensor at once, so nothing waits to be sent unless the cable has stalled.
         public FT_STATUS GetTxBytesWaiting(ref uint TxQueue)
         {
-            TxQueue = 0;
-            return Ok();
+            Sensor s = Dev();
+            TxQueue = s == null ? 0 : s.Waiting;
+            return s == null ? FT_STATUS.FT_DEVICE_NOT_OPENED : FT_STATUS.FT_OK;
         }
 
         public FT_STATUS Read(byte[] dataBuffer, uint numBytesToRead, ref uint numBytesRead)

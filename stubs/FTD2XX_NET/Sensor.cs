@@ -23,7 +23,9 @@ namespace FTD2XX_NET
         uint rate = 9600;
         double speed = 5, direction = 180, air = 20;
         double[] paths = { 1, 1, 1, 1, 1, 1 };
-        bool silent, combined;
+        bool silent, combined, stall;
+        // Bytes a stalled cable holds in its transmit queue.
+        public uint Waiting;
         byte[] sweep;
         DateTime sweepAt;
         readonly DateTime born = DateTime.Now;
@@ -54,6 +56,7 @@ namespace FTD2XX_NET
                 case "temp": air = Num(v); break;
                 case "selftest": paths = Array.ConvertAll(v.Split(','), Num); break;
                 case "silent": silent = true; break;
+                case "stall": stall = true; break;
                 case "combined": combined = true; break;
                 default:
                     if (kv[0].Contains("?"))
@@ -66,9 +69,15 @@ namespace FTD2XX_NET
 
         // Bytes written by the host at hostRate; the reply, or null. The sensor hears nothing unless it talks at that
         // rate. A frame whose body has '?' is a query, answered at once; any other frame is a command, not answered.
-        // Any write that is not a $//, frame is the self-test request: its bytes are not looked at.
+        // Any write that is not a $//, frame is the self-test request: its bytes are not looked at. A stalling cable
+        // delivers nothing from that request on.
         public byte[] Hear(byte[] data, uint hostRate)
         {
+            if (Waiting > 0 || stall && !Encoding.ASCII.GetString(data).StartsWith("$//,"))
+            {
+                Waiting += (uint)data.Length;
+                return null;
+            }
             if (silent || hostRate != rate)
                 return null;
             string t = Encoding.ASCII.GetString(data).TrimEnd('\r', '\n');
