@@ -282,9 +282,8 @@ namespace AcuVis2
             EEUserAreaSize(ref nBytes);
             Byte[] bytesToRead = new Byte[nBytes];
             EEReadUserArea(out bytesToRead, ref nBytes);
-            // The whole 1000-byte buffer is decoded, so bytes past the data come out as NUL
-            // characters.
-            return System.Text.Encoding.UTF8.GetString(bytesToRead);
+            // Only the bytes read are decoded, not the rest of the 1000-byte buffer.
+            return System.Text.Encoding.UTF8.GetString(bytesToRead, 0, (int)nBytes);
         }
 
 

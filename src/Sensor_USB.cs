@@ -613,7 +613,7 @@ namespace AcuVis2
                         byte[] Eeprom_data = new byte[size];
                         if (FTDIruntime.EEReadUserArea(out Eeprom_data, ref size))
                         {
-                            result = new System.Text.UTF8Encoding().GetString(Eeprom_data);
+                            result = new System.Text.UTF8Encoding().GetString(Eeprom_data, 0, (int)size);
                         }
                     }
                 }
