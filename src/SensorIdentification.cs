@@ -375,6 +375,7 @@ namespace AcuVis2
             is_LTD_sensor = false;  // I.e. an analogue sensor with a USB cable attached (bootstrap method)
             is_sensor_responding = false;//true if we find a sensor
             _FT_product_variant = "";//will be LT for the LTD or LTDM or "" otherwise
+            _FT_product_version = "";
             _FT_product_name = "FT702"; // or FT742SM
             txtSensorSerialNumber = "";//serial number of sensor
 
@@ -382,6 +383,7 @@ namespace AcuVis2
             // Assumed unsafe until the firmware version or a non-analogue cable proves otherwise.
             is_analog_loop_unsafe = true;
             has_acoustic_temperature = false;
+            limit_current_to_2A = false;
             max_setpoint = 30;
 
             typhoon = new Typhoon();
@@ -403,6 +405,7 @@ namespace AcuVis2
             double numResult = 0;
             bool versionIdentified = false;
             bool tryAgain = true;
+            int versionTries = 0;
 
             while (tryAgain)
             {
@@ -748,11 +751,12 @@ namespace AcuVis2
                     }
 
                     // The sensor answered but SV? gave no parsable number, so the outer loop runs
-                    // again with sensorResponding and have_tried_CW cleared. delayTime and the
-                    // current baud rate are not reset.
+                    // again with sensorResponding and have_tried_CW cleared, up to five passes in
+                    // all; then the fallback below decides. delayTime and the current baud rate are
+                    // not reset.
                     if (sensorResponding)
                     {
-                        tryAgain = true;
+                        tryAgain = ++versionTries < 5;
                         break;
                     }
 

@@ -155,6 +155,20 @@ namespace AcuVis2.Tests
         }
 
         [Fact]
+        public void ResetIdentifiesASensorSwappedOnTheCableAfresh()
+        {
+            OpenCommandTab();
+            // A pre-V5 LM sensor (2 A heater limit, no product version) in place of the P24, then a P24 again.
+            foreach (var swap in new[] { Tuple.Create(new[] { "SV? 4.20", "CC?O 0E", "ID? 01WI" }, "|True"), Tuple.Create(new string[0], "P24|False") })
+            {
+                Harness.Profile(new[] { "cable FTS00044 FT057" }.Concat(swap.Item1).ToArray());
+                Select("RSU");
+                main.btnExecCmd.PerformClick();
+                Assert.Equal(swap.Item2, AcuVis2_main.SI.FT_product_version + "|" + AcuVis2_main.SI.Limit_current_to_2A);
+            }
+        }
+
+        [Fact]
         public void ASensorWithNoCommandsInTheListIsToldSo()
         {
             list.DeserializeFromEmbeddedXML();

@@ -90,6 +90,33 @@ namespace AcuVis2.Tests
         }
 
         [Fact]
+        public void ASensorWhoseSoftwareVersionIsNoNumberDoesNotHoldUpConnect()
+        {
+            // An empty reply counts as no answer; any other one is shown as it is.
+            foreach (string version in new[] { "", "X1" })
+            {
+                var main = Harness.OpenMain("cable FTV00001 FT057", "SV? " + version);
+                string profile = Environment.GetEnvironmentVariable("FTD2XX_PROFILE");
+                DateTime end = DateTime.Now.AddSeconds(30);
+                bool hung = false;
+                try
+                {
+                    // Should identification go on for good, the cable is pulled and the window hidden after 30 s, which ends it.
+                    Harness.During(() => Harness.Connect(main), () => DateTime.Now > end, () => { hung = true; File.Delete(profile); main.Hide(); });
+                    Assert.False(hung, version);
+                    if (version == "")
+                        Assert.Equal(Harness.Text("lgx_Sensor_is_not_responding"), main.lblStatusUnconnected.Text);
+                    else
+                        Assert.Equal(version, main.txtSensorSV.Text);
+                }
+                finally
+                {
+                    Harness.Dispose(main);
+                }
+            }
+        }
+
+        [Fact]
         public void PollingMovesTheReadingsAndDialsAndEverySixthReadingTheTemperatureBar()
         {
             var main = Harness.OpenMain("cable FTR00001 FT057", "wind 12,200", "temp 10", "HT30");
