@@ -347,6 +347,7 @@ namespace AcuVis2
                     has_heater_power_from_cable = ct.HeaterPower;
                     is_analogue = ct.Analogue;
                     has_compass = ct.Compass;
+                    cable_type_unknown = false;
                     found_something = true;
                     break;
                 }
@@ -507,7 +508,7 @@ namespace AcuVis2
                             // its end.
                             int baud = baudList[delayTime - 3];
 
-                            Analogue.Main.SetLblStatus(Local_Resource.GetString("lgx_Trying_at_baud_rate__") + baud.ToString());
+                            Analogue.Main?.SetLblStatus(Local_Resource.GetString("lgx_Trying_at_baud_rate__") + baud.ToString());
                             Sensor_USB.BaudRate = (uint)baud;
                             // The new baud rate is set before the disconnect so that the reconnect
                             // below uses it.
@@ -882,7 +883,7 @@ namespace AcuVis2
 
                 WarningsForm.RecordInfo(WarningsForm.RecordDataType.SensorSerialNumber, txtSensorSerialNumber);
                 WarningsForm.RecordInfo(WarningsForm.RecordDataType.SensorProductName, _FT_product_name);
-                WarningsForm.RecordInfo(WarningsForm.RecordDataType.SensorSoftwareVersion, msg);
+                WarningsForm.RecordInfo(WarningsForm.RecordDataType.SensorSoftwareVersion, sensorSoftwareVersion);
                 WarningsForm.RecordInfo(WarningsForm.RecordDataType.CableName, TxtCableName);
                 WarningsForm.RecordInfo(WarningsForm.RecordDataType.CableSerialNumber, txtCableSerialNumber);
                 if (Has_heater && heaterSetpoint.Length > 1)
