@@ -99,10 +99,11 @@ namespace AcuVis2
             // An empty array is assigned first so that GetType() yields CableType[] for the
             // serializer. If reading fails, the table stays empty.
             cableTypes = new CableType[0];
-            StreamReader fa = new StreamReader(PathCableTypeConfigFile());
-            XmlSerializer serializer = new XmlSerializer(cableTypes.GetType());
-            cableTypes = (CableType[])serializer.Deserialize(fa);
-            fa.Close();
+            using (StreamReader fa = new StreamReader(PathCableTypeConfigFile()))
+            {
+                XmlSerializer serializer = new XmlSerializer(cableTypes.GetType());
+                cableTypes = (CableType[])serializer.Deserialize(fa);
+            }
         }
 
         public string PathCableTypeConfigFile() {
