@@ -126,7 +126,8 @@ namespace AcuVis2.Tests
                 WhilePolling(main,
                     (() => main.textBoxWindSpeed.Text != "", () => { bar.TempSensor = 0; bar.TempAcoustic = 0; }),
                     (() => bar.TempSensor == 30 && main.dialWindSpeed.Angle > 0 && main.dialWindDirection.Angle > 0 && main.dials_full_screen.dialWindDirection.Angle > 0, () => { }));
-                Assert.InRange(float.Parse(main.textBoxWindSpeed.Text.Substring(0, 4)), 10.5, 13.5);
+                // The speed shows as 11.6 m/s, or 12 m/s when its tenths are 0.
+                Assert.InRange(float.Parse(main.textBoxWindSpeed.Text.Split(' ')[0]), 10.5, 13.5);
                 Assert.InRange(int.Parse(main.textBoxWindDirection.Text.Substring(0, 3)), 190, 210);
                 Assert.InRange(bar.TempAcoustic, 9.5, 10.5);
                 Assert.True(bar.TemperatureSetPointEnabled && bar.TempSetpoint == 30);
