@@ -349,6 +349,7 @@ namespace AcuVis2
                     has_heater_power_from_cable = ct.HeaterPower;
                     is_analogue = ct.Analogue;
                     has_compass = ct.Compass;
+                    cable_type_unknown = false;
                     found_something = true;
                     break;
                 }
@@ -377,6 +378,7 @@ namespace AcuVis2
             is_LTD_sensor = false;  // I.e. an analogue sensor with a USB cable attached (bootstrap method)
             is_sensor_responding = false;//true if we find a sensor
             _FT_product_variant = "";//will be LT for the LTD or LTDM or "" otherwise
+            _FT_product_version = "";
             _FT_product_name = "FT702"; // or FT742SM
             txtSensorSerialNumber = "";//serial number of sensor
 
@@ -384,6 +386,7 @@ namespace AcuVis2
             // Assumed unsafe until the firmware version or a non-analogue cable proves otherwise.
             is_analog_loop_unsafe = true;
             has_acoustic_temperature = false;
+            limit_current_to_2A = false;
             max_setpoint = 30;
 
             typhoon = new Typhoon();
@@ -405,6 +408,7 @@ namespace AcuVis2
             double numResult = 0;
             bool versionIdentified = false;
             bool tryAgain = true;
+            int versionTries = 0;
 
             while (tryAgain)
             {
@@ -506,7 +510,7 @@ namespace AcuVis2
                             // its end.
                             int baud = baudList[delayTime - 3];
 
-                            Analogue.Main.SetLblStatus(Local_Resource.GetString("lgx_Trying_at_baud_rate__") + baud.ToString());
+                            Analogue.Main?.SetLblStatus(Local_Resource.GetString("lgx_Trying_at_baud_rate__") + baud.ToString());
                             Sensor_USB.BaudRate = (uint)baud;
                             // The new baud rate is set before the disconnect so that the reconnect
                             // below uses it.
@@ -750,11 +754,12 @@ namespace AcuVis2
                     }
 
                     // The sensor answered but SV? gave no parsable number, so the outer loop runs
-                    // again with sensorResponding and have_tried_CW cleared. delayTime and the
-                    // current baud rate are not reset.
+                    // again with sensorResponding and have_tried_CW cleared, up to five passes in
+                    // all; then the fallback below decides. delayTime and the current baud rate are
+                    // not reset.
                     if (sensorResponding)
                     {
-                        tryAgain = true;
+                        tryAgain = ++versionTries < 5;
                         break;
                     }
 
@@ -880,7 +885,7 @@ namespace AcuVis2
 
                 WarningsForm.RecordInfo(WarningsForm.RecordDataType.SensorSerialNumber, txtSensorSerialNumber);
                 WarningsForm.RecordInfo(WarningsForm.RecordDataType.SensorProductName, _FT_product_name);
-                WarningsForm.RecordInfo(WarningsForm.RecordDataType.SensorSoftwareVersion, msg);
+                WarningsForm.RecordInfo(WarningsForm.RecordDataType.SensorSoftwareVersion, sensorSoftwareVersion);
                 WarningsForm.RecordInfo(WarningsForm.RecordDataType.CableName, TxtCableName);
                 WarningsForm.RecordInfo(WarningsForm.RecordDataType.CableSerialNumber, txtCableSerialNumber);
                 if (Has_heater && heaterSetpoint.Length > 1)
