@@ -309,8 +309,8 @@ namespace AcuVis2
                         // text the user typed.
                         if (array[r, 2] == 2)
                         {
-                            dgvUCT.Rows[r].Cells[0].Value = (float)array[r, 0];
-                            dgvUCT.Rows[r].Cells[1].Value = (float)array[r, 1];
+                            dgvUCT.Rows[r].Cells[0].Value = array[r, 0];
+                            dgvUCT.Rows[r].Cells[1].Value = array[r, 1];
                         }
                     }
                     // size check and error placement

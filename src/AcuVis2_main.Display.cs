@@ -577,7 +577,7 @@ namespace AcuVis2
                     {
                         int sc = (s.WorkingArea.Right + s.WorkingArea.Left) / 2;
                         int sm = (s.WorkingArea.Bottom + s.WorkingArea.Top) / 2;
-                        int distsq = (int)Math.Sqrt((double)(differenceSquared(sc, fc) + differenceSquared(sm, fm)));
+                        int distsq = (int)Math.Sqrt(differenceSquared(sc, fc) + differenceSquared(sm, fm));
                         if (distsq < minscreendistsq)
                         {
                             minscreendistsq = distsq;

@@ -258,7 +258,7 @@ namespace AcuVis2
             e.Graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
   
             e.Graphics.Clear(this.BackColor);
-            e.Graphics.TranslateTransform(ClientSize.Width / 2, (float)(ClientSize.Height / 2));
+            e.Graphics.TranslateTransform(ClientSize.Width / 2, ClientSize.Height / 2);
 
 
             // Dial is circle, thus we will work with size of ClientSizeHeight, converted to newly created public variable ClientSizeHeight
@@ -390,7 +390,7 @@ namespace AcuVis2
 
                 // major scale markers drawn in a loop
                 // first we need to calculate the step size (float)
-                float angleStep = (float)(_endAngle - angle_start) / (float)(angle_intervals);
+                float angleStep = (float)(_endAngle - angle_start) / angle_intervals;
 
                 // loop control variable: refers to angles
                 float angle_cursor = angle_start;

@@ -108,7 +108,7 @@ namespace AcuVis2
                 object[] argz = new object[1];
                 argz[0] = Activator.CreateInstance(FT_DEVICE_INFO_NODE);
 
-                object statusCode = m2.Invoke(objFTDI, new object[] { Aarg as object });
+                object statusCode = m2.Invoke(objFTDI, new object[] { Aarg });
 
                 // Status is compared by enum name because FT_STATUS is only known through
                 // reflection.

@@ -316,7 +316,7 @@ namespace AcuVis2
             // CA, BA, BC, AC (offsets 0, 2, 4, 6, 8, 10). The struct stores them by name so later
             // code need not know that order. The table holds 1500 points, so a longer sweep throws
             // IndexOutOfRangeException, which CheckResults reports as a fail.
-            for (int i = 0; (i <= (int)(data_set.Length - 12)); i += 12)
+            for (int i = 0; (i <= data_set.Length - 12); i += 12)
             {
                 NA_Axis_Results_Table[tableIndex].AB_Re = data_set[i];
                 NA_Axis_Results_Table[tableIndex].AB_Im = data_set[i + 1];
@@ -335,7 +335,7 @@ namespace AcuVis2
 
             // Frequency of the last stored point. Example: start 33000 Hz, step 50 Hz and 101
             // points give 33000 + 100 * 50 = 38000 Hz.
-            NA_Summary_Data.FrequencyStop = NA_Summary_Data.StartFrequency + (((int)tableIndex - 1) * NA_Summary_Data.FrequencyStep);
+            NA_Summary_Data.FrequencyStop = NA_Summary_Data.StartFrequency + ((tableIndex - 1) * NA_Summary_Data.FrequencyStep);
 
             AB_MagArray = new double[tableIndex];
             BA_MagArray = new double[tableIndex];
@@ -352,19 +352,19 @@ namespace AcuVis2
                 // Magnitude is normalised to NA_FULL_SCALE, so 1.0 is full scale. Example: Re
                 // 3,420,000 and Im 4,560,000 give a root of 5,700,000 and a magnitude of 1.0.
                 // Squaring is done in double, so large ints cannot overflow.
-                double AB_temp = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].AB_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].AB_Im), 2))) / ((double)NA_FULL_SCALE);
+                double AB_temp = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].AB_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].AB_Im), 2))) / NA_FULL_SCALE;
 
                 AB_MagArray[i] = AB_temp;
 
-                AB_temp = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].BA_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].BA_Im), 2))) / ((double)NA_FULL_SCALE);
+                AB_temp = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].BA_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].BA_Im), 2))) / NA_FULL_SCALE;
                 BA_MagArray[i] = AB_temp;
-                AB_temp = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].BC_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].BC_Im), 2))) / ((double)NA_FULL_SCALE);
+                AB_temp = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].BC_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].BC_Im), 2))) / NA_FULL_SCALE;
                 BC_MagArray[i] = AB_temp;
-                AB_temp = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].CB_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].CB_Im), 2))) / ((double)NA_FULL_SCALE);
+                AB_temp = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].CB_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].CB_Im), 2))) / NA_FULL_SCALE;
                 CB_MagArray[i] = AB_temp;
-                AB_temp = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].CA_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].CA_Im), 2))) / ((double)NA_FULL_SCALE);
+                AB_temp = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].CA_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].CA_Im), 2))) / NA_FULL_SCALE;
                 CA_MagArray[i] = AB_temp;
-                AB_temp = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].AC_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].AC_Im), 2))) / ((double)NA_FULL_SCALE);
+                AB_temp = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].AC_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].AC_Im), 2))) / NA_FULL_SCALE;
                 AC_MagArray[i] = AB_temp;
             }
 

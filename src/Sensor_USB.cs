@@ -520,7 +520,7 @@ namespace AcuVis2
             {
                 // A chunk starting with '$' or NUL begins a new frame, so earlier partial data is
                 // discarded.
-                if (RxDataDeQ[0] == '$' || RxDataDeQ[0] == (byte)0)
+                if (RxDataDeQ[0] == '$' || RxDataDeQ[0] == 0)
                     Rx_Buffer.Length = 0;
 
                 // A chunk that would bring the total to 60 or more is dropped, so at most 59 bytes

@@ -73,7 +73,7 @@ namespace AcuVis2
         /// Decimal point only, with invariant culture: "1.5" parses on any locale, while "1,5" and
         /// "-1" do not.
         /// </summary>
-        private System.Globalization.NumberStyles param2 = ((System.Globalization.NumberStyles)(System.Globalization.NumberStyles.AllowDecimalPoint));
+        private System.Globalization.NumberStyles param2 = System.Globalization.NumberStyles.AllowDecimalPoint;
         private System.Globalization.CultureInfo param3 = System.Globalization.CultureInfo.InvariantCulture;
 
         private System.ComponentModel.IContainer components;
@@ -854,7 +854,7 @@ namespace AcuVis2
                             if (strCmd.Length >= (n + i3))
                             {
                                 string val1 = strCmd.Substring(n, i3);
-                                System.Globalization.NumberStyles param1 = ((System.Globalization.NumberStyles)(System.Globalization.NumberStyles.AllowDecimalPoint));
+                                System.Globalization.NumberStyles param1 = System.Globalization.NumberStyles.AllowDecimalPoint;
                                 System.Globalization.CultureInfo param2 = System.Globalization.CultureInfo.InvariantCulture;
                                 decimal decValue;
                                 // No sign or whitespace is allowed, so a negative or padded value
