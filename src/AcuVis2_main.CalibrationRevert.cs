@@ -70,11 +70,11 @@ namespace AcuVis2
                     // The recovery string is "speed,scalar;" pairs, then "$" and the table text.
                     // For example, "1.0,1.02;2.0,0.99;$Mast 3" gives two rows and the text "Mast
                     // 3"; without "$" the text is blank.
-                    int commaIndex = orig.IndexOf("$");
-                    if (commaIndex > -1)    //   -1 indicates "not found"
+                    int separatorIndex = orig.IndexOf("$");
+                    if (separatorIndex > -1)    //   -1 indicates "not found"
                     {
-                        user_calibration_text = orig.Substring(commaIndex + 1);
-                        orig = orig.Substring(0, commaIndex);
+                        user_calibration_text = orig.Substring(separatorIndex + 1);
+                        orig = orig.Substring(0, separatorIndex);
                     }
 
                     //  Clear UC table
@@ -87,16 +87,16 @@ namespace AcuVis2
                     for (string buffer = "X"; buffer != ""; )
                     {
                         // A pair after the last ";" is ignored, so every pair must end with ";".
-                        commaIndex = orig.IndexOf(";");
-                        if (commaIndex >= 0)
+                        separatorIndex = orig.IndexOf(";");
+                        if (separatorIndex >= 0)
                         {
                             int commaIndex2 = orig.IndexOf(",");
 
                             // A malformed number throws and restarts the whole restore from
                             // UCCLEAR.
-                            float orig_speed = float.Parse(orig.Substring(0, commaIndex2), param2, param3);
-                            float orig_scalar = float.Parse(orig.Substring(commaIndex2 + 1, commaIndex - commaIndex2 - 1), param2, param3);
-                            orig = orig.Substring(commaIndex + 1);
+                            float orig_speed = float.Parse(orig.Substring(0, commaIndex2), numberStyle, invariantCulture);
+                            float orig_scalar = float.Parse(orig.Substring(commaIndex2 + 1, separatorIndex - commaIndex2 - 1), numberStyle, invariantCulture);
+                            orig = orig.Substring(separatorIndex + 1);
 
                             string speed = FormatNumber(orig_speed.ToString());
                             string scalar = FormatNumber(orig_scalar.ToString());

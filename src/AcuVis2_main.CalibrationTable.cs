@@ -83,8 +83,8 @@ namespace AcuVis2
                         // The reply needs at least 14 characters: offsets 3-7 hold the modified
                         // speed and 9-13 the existing speed, so a short reply that is still short
                         // after the retry throws into the catch below.
-                        float c1 = float.Parse(Response.Substring(3, 5), param2, param3);
-                        float c2 = float.Parse(Response.Substring(9, 5), param2, param3);
+                        float c1 = float.Parse(Response.Substring(3, 5), numberStyle, invariantCulture);
+                        float c2 = float.Parse(Response.Substring(9, 5), numberStyle, invariantCulture);
                         array[i, 0] = c2;
                         array[i, 1] = c1;
 
@@ -209,7 +209,7 @@ namespace AcuVis2
             // A comma is accepted as the decimal separator, e.g. "1,25" is read as 1.25.
             cellbox = cellbox.Replace(",", ".");
 
-            if (float.TryParse(cellbox, param2, param3, out _)) //the cellbox text has converted into a number OK
+            if (float.TryParse(cellbox, numberStyle, invariantCulture, out _)) //the cellbox text has converted into a number OK
             {
                 lblUCTheading.Text = Local_Resource.GetString("lgx_UCT_Modifications");
                 if (dgvUCT[1 - e.ColumnIndex, e.RowIndex].Value == null) //no corresponding data in other column
@@ -242,8 +242,8 @@ namespace AcuVis2
                     object cell1obj = dgvUCT.Rows[r].Cells[1].Value;
                     if (cell0obj != null && cell1obj != null)
                     {
-                        if (float.TryParse(cell0obj.ToString().Replace(",", "."), param2, param3, out float c0)
-                        && float.TryParse(cell1obj.ToString().Replace(",", "."), param2, param3, out float c1))
+                        if (float.TryParse(cell0obj.ToString().Replace(",", "."), numberStyle, invariantCulture, out float c0)
+                        && float.TryParse(cell1obj.ToString().Replace(",", "."), numberStyle, invariantCulture, out float c1))
                         {
                             if (AllowedNumber(c0) && AllowedNumber(c1))
                             {
@@ -281,7 +281,6 @@ namespace AcuVis2
 
                 if (tfcount == 0)
                 {
-                    int focusRow = e.RowIndex;
                     //sorting section below - uses flag =2 for rows swapped, so their values are rewritten in the grid
                     for (int r = 1; r < rows; r++)
                     {
@@ -289,10 +288,6 @@ namespace AcuVis2
                         {
                             float newValue = array[r - 1, 0]; array[r - 1, 0] = array[r, 0]; array[r, 0] = newValue;
                             newValue = array[r - 1, 1]; array[r - 1, 1] = array[r, 1]; array[r, 1] = newValue;
-                            if (focusRow == r)
-                                focusRow = r - 1;
-                            else if (focusRow == r - 1)
-                                focusRow = r;
                             array[r - 1, 2] = 2;
                             array[r, 2] = 2;
                             // Stepping back two (the loop adds one) re-compares the smaller value
@@ -427,7 +422,7 @@ namespace AcuVis2
             // passes and "1.255" fails.
             if (f < 0 || f > scale)
                 return false;
-            string s = f.ToString(param3);
+            string s = f.ToString(invariantCulture);
             int i = s.IndexOf(".");
             if (i > -1)
             {
@@ -452,8 +447,7 @@ namespace AcuVis2
                 // A zero existing speed gives an infinite or NaN ratio, which makes offset < limit
                 // false.
                 double wasPct = array[i, 1] / array[i, 0] - 1;
-                double local = Math.Abs(pct - wasPct) ;
-                offset += local;
+                offset += Math.Abs(pct - wasPct);
             }
             double limit = 0.018;
             // Math.Round(x, 2) returns the double nearest the two-place value, so these == tests
@@ -463,17 +457,17 @@ namespace AcuVis2
 
         }
 
-        private void dgvUCT_KeyPress(object sender, KeyEventArgs e)
+        private void dgvUCT_KeyDown(object sender, KeyEventArgs e)
         {
             //Some keyboard operations are implemented, to move focus between cells and to insert or delete rows.
-            if (e.KeyValue == 45) //Insert key   (user can also enter 'i')
+            if (e.KeyCode == Keys.Insert) //Insert key   (user can also enter 'i')
             {
                 dgvUCT.SelectedCells[0].Value = "I";
                 // Insert and Delete write "I" or "D" into the cell and reuse the typed-letter
                 // handling.
                 dgvUCT_CellEndEdit(this, new DataGridViewCellEventArgs(dgvUCT.SelectedCells[0].ColumnIndex, dgvUCT.SelectedCells[0].RowIndex));
             }
-            if (e.KeyValue == 46) //Delete key   (user can also enter 'd')
+            if (e.KeyCode == Keys.Delete) //Delete key   (user can also enter 'd')
             {
                 dgvUCT.SelectedCells[0].Value = "D";
                 dgvUCT_CellEndEdit(this, new DataGridViewCellEventArgs(dgvUCT.SelectedCells[0].ColumnIndex, dgvUCT.SelectedCells[0].RowIndex));
@@ -511,8 +505,7 @@ namespace AcuVis2
                 ri++;
             }
             if (ri >= dgvUCT.RowCount) ri--;
-            var nextCell = dgvUCT.Rows[ri].Cells[ci];
-            return nextCell;
+            return dgvUCT.Rows[ri].Cells[ci];
         }
 
         #region Interaction between grid and graphic
@@ -584,19 +577,19 @@ namespace AcuVis2
 
             Sensor_USB.Connect();
             Analogue.Disable_current_loops_and_continuous_update_on_connect();
-            ucte success = ReprogramUCT();
+            ucte result = ReprogramUCT();
             Sensor_USB.Disconnect();
-            switch (success)
+            switch (result)
             {
                 case (ucte.success):
                     lblStatus.Text = Local_Resource.GetString("lgx_UCT_saved_to_sensor_successful");
                     break;
                 default:
                     // ReprogramUCT has already shown its own message for a missing text string.
-                    if (success != ucte.no_text_string)
+                    if (result != ucte.no_text_string)
                     {
                         // Each ucte value needs a resource named "ucte_" plus the value's name.
-                        MessageBox.Show(Local_Resource.GetString("lgx_These_was_a_problem_reprogramm") + "\n" + Local_Resource.GetString("ucte_" + success));
+                        MessageBox.Show(Local_Resource.GetString("lgx_These_was_a_problem_reprogramm") + "\n" + Local_Resource.GetString("ucte_" + result));
                     }
                     lblStatus.Text = Local_Resource.GetString("lgx_Problem_setting_sensor_UCT");
                     break;
@@ -623,10 +616,10 @@ namespace AcuVis2
             //thorough check of the operation.
             Sensor_USB.Connect();
             Analogue.Disable_current_loops_and_continuous_update_on_connect();
-            string Text = txtUCTtext.Text;
+            string uctText = txtUCTtext.Text;
             // The text must be 1 to 32 characters long and not all blank; it is padded to 32
             // below.
-            if (Text.Trim().Length == 0 || Text.Length > 32)
+            if (uctText.Trim().Length == 0 || uctText.Length > 32)
             {
                 MessageBox.Show(Local_Resource.GetString("lgx_Please_enter_a_text_string_of_"));
                 return ucte.no_text_string;
@@ -713,11 +706,11 @@ namespace AcuVis2
             lblStatus.Text = Local_Resource.GetString("lgx_Writing_UCT_text");
             // Padded with spaces to exactly 32 characters, e.g. a 6-character label gets 26
             // spaces.
-            while (Text.Length < 32)
+            while (uctText.Length < 32)
             {
-                Text = Text + " ";
+                uctText = uctText + " ";
             }
-            Sensor_USB.Command("UCT" + Text);
+            Sensor_USB.Command("UCT" + uctText);
             lblStatus.Text = Local_Resource.GetString("lgx_Saving_UCT_to_flash_memory");
             Sensor_USB.Command("UCS");
             lblStatus.Text = Local_Resource.GetString("lgx_Verifying");
@@ -744,7 +737,7 @@ namespace AcuVis2
             StopProgressBar();
 
             // Both sides are trimmed because the sensor stores the padded text.
-            if (Sensor_USB.Query("UC?T").Trim() != Text.Trim())
+            if (Sensor_USB.Query("UC?T").Trim() != uctText.Trim())
             {
                 return ucte.text_string_failed_to_save;
             }
@@ -980,7 +973,7 @@ namespace AcuVis2
                 if (Math.Abs(arr[j, 0] - arr[j + 1, 0]) < 0.5 ||
                     Math.Abs(arr[j, 1] - arr[j + 1, 1]) < 0.5 && j > 0)
                 {
-                    if (arr[j, 0] % 10 == 0)
+                    if (arr[j, 0] % interval == 0)
                     {
                         arr[j + 1, 0] = 1000;
                         arr[j + 1, 1] = 1000;
@@ -1074,12 +1067,12 @@ namespace AcuVis2
                         {
                             Response = Sensor_USB.Query("UC?R" + j); //retry if response packet was short
                         }
-                        float c1 = float.Parse(Response.Substring(3, 5), param2, param3);
-                        float c2 = float.Parse(Response.Substring(9, 5), param2, param3);
+                        float c1 = float.Parse(Response.Substring(3, 5), numberStyle, invariantCulture);
+                        float c2 = float.Parse(Response.Substring(9, 5), numberStyle, invariantCulture);
                         // Output has the form "modified,existing;" per row, then "$" and the text,
                         // e.g. "1.50,1.40;$label".
-                        a.Append(c1.ToString(param3) + ",");
-                        a.Append(c2.ToString(param3) + ";");
+                        a.Append(c1.ToString(invariantCulture) + ",");
+                        a.Append(c2.ToString(invariantCulture) + ";");
 
                     }
                     string Response3 = Sensor_USB.Query("UC?T");

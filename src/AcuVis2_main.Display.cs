@@ -71,9 +71,9 @@ namespace AcuVis2
                     // takes. If it is missing or not a number, there are none.
                     string strprm = frmSensorCommand.GetCommandCommentParam(tcmd, "prm");
                     int prm = 0;
-                    if (int.TryParse(strprm, out int p2))
+                    if (int.TryParse(strprm, out int parsedPrm))
                     {
-                        prm = p2;
+                        prm = parsedPrm;
                     }
                     txtCommand.Text = sendStr;
                     int tlen = txtCommand.TextLength;
@@ -568,28 +568,24 @@ namespace AcuVis2
                     int fm = this.Top + this.Height / 2;
 
                     //Find screen that is nearest half screen height and half screen width:
-                    int minscreendistsq = 10000;
+                    int minscreendist = 10000;
                     // The screen whose working-area centre is nearest the form centre is picked.
-                    // Despite the name, distsq holds a distance, not its square. Screens 10000
-                    // pixels or more away are never chosen, and then the screen from
-                    // Screen.FromControl is kept.
+                    // Screens 10000 pixels or more away are never chosen, and then the screen
+                    // from Screen.FromControl is kept.
                     foreach (Screen s in Screen.AllScreens)
                     {
                         int sc = (s.WorkingArea.Right + s.WorkingArea.Left) / 2;
                         int sm = (s.WorkingArea.Bottom + s.WorkingArea.Top) / 2;
-                        int distsq = (int)Math.Sqrt(differenceSquared(sc, fc) + differenceSquared(sm, fm));
-                        if (distsq < minscreendistsq)
+                        int dist = (int)Math.Sqrt(differenceSquared(sc, fc) + differenceSquared(sm, fm));
+                        if (dist < minscreendist)
                         {
-                            minscreendistsq = distsq;
+                            minscreendist = dist;
                             workingArea = s.WorkingArea;
                         }
                     }
 
                     if (currentTab == tabUnconnected)
                         if (this.WindowState == FormWindowState.Maximized) WindowState = FormWindowState.Normal;
-
-                    int width = Width;
-                    int height = Height;
 
                     // The fixed window size is 1035x865 when unconnected and 1447x1020 with data
                     // tabs, each capped to the working area.
@@ -1006,9 +1002,9 @@ namespace AcuVis2
                 int cln = selectedCommand.comparableName().Length;
                 int ctln = tmpCommand.Length;
                 int prm = 0;
-                if (int.TryParse(strprm, out int p2))
+                if (int.TryParse(strprm, out int parsedPrm))
                 {
-                    prm = p2;
+                    prm = parsedPrm;
                 }
                 
                 bool cmdOK = objFormSensorCommand.ValidateEnteredCommand(tmpCommand, selectedCommand, false);
@@ -1026,10 +1022,9 @@ namespace AcuVis2
                         cp += 4;
                     string c = "$//," + tmpCommand + new string('_', spaces) + "*//";
                     int s = 4 + tmpCommand.Length;
-                    int l = spaces;
                     txtCommand.Text = c;
                     txtCommand.SelectionStart = cp;
-                    SetHighlightInRichTextBox(txtCommand, s, l);
+                    SetHighlightInRichTextBox(txtCommand, s, spaces);
                     txtCommand.SelectionStart = s;
                 }
 

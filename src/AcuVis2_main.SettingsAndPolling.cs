@@ -123,7 +123,6 @@ namespace AcuVis2
         private void Write_To_File()
         {
             var ft_folder_home = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
-            var ft_filepath = ft_folder_home;
             Stopwatch stop_watch = new Stopwatch();
 
             FileWrite_progressBar.Visible = true;
@@ -145,7 +144,7 @@ namespace AcuVis2
                     is_success = false;
                 }
             }
-            var filepath = ft_filepath + seperator + "Data_Log.csv";
+            var filepath = ft_folder_home + seperator + "Data_Log.csv";
             // The header row is written only when the file is new. Later runs append rows under
             // whatever header is already there, so switching culture never rewrites it.
             if (File.Exists(filepath) == false)
@@ -165,7 +164,7 @@ namespace AcuVis2
                     else if (Thread.CurrentThread.CurrentCulture.Name == "zh-CN")
                     {
                         add = "日期,时间,序列号,软件版本,风向基准电流,故障电流,风速范围,加热器设置值,加热电流限制,风速滤波器,风向基准偏移t\n";
-                        System.IO.File.AppendAllText(filepath, add, Encoding.GetEncoding(65001));
+                        System.IO.File.AppendAllText(filepath, add, Encoding.UTF8);
                     }
                     else
                     {
@@ -431,7 +430,7 @@ namespace AcuVis2
 
 
                     // after so many consecutive errors, stop polling and give option to disconnect.
-                    if (error_count > 5)
+                    if (error_count > FAIL_COUNT_LIMIT)
                     {
                         // This condition breaks (drops out) the polling loop.which
                         // then will trigger the sensor disconnection
@@ -447,7 +446,7 @@ namespace AcuVis2
             // If the cause of the polling loop ending was due to an error generated from a command
             // to sensor that is not responding, display the force disconnect warning to the user.
 
-            if (error_count > 5 &&
+            if (error_count > FAIL_COUNT_LIMIT &&
                 disconnect_warning_displayed == false &&
                 SI.Is_analogue &&
                 SI.Is_analog_loop_unsafe)
@@ -474,7 +473,7 @@ namespace AcuVis2
             // 1) user has broken loop by triggering something else (which would have just written over the form).
 
             // 2) user has pulled sensor / usb cable out.
-            if (Sensor_USB.GetListOfDevices().Count() == 0 || error_count > 5)
+            if (Sensor_USB.GetListOfDevices().Count() == 0 || error_count > FAIL_COUNT_LIMIT)
             {
                 // must be disconnected but could have fallen through here without anything else being triggered
                 SetupNotConnectedDisplay();
@@ -510,13 +509,13 @@ namespace AcuVis2
             txtCableName.Text = SI.TxtCableName;
             txtCableSerialNumber.Text = SI.TxtCableSerialNumber;
 
-            string fileWriteString = SI.TxtSensorSerialNumber;
+            string serialNumber = SI.TxtSensorSerialNumber;
             // Drops everything from the last '.', so "1234.5" is shown as "1234". Text without a
             // '.' is kept whole.
-            int c = fileWriteString.LastIndexOf(".");
-            if (c > -1) fileWriteString = fileWriteString.Substring(0, c);
+            int c = serialNumber.LastIndexOf(".");
+            if (c > -1) serialNumber = serialNumber.Substring(0, c);
 
-            txtSensorSerialNumber.Text = fileWriteString; 
+            txtSensorSerialNumber.Text = serialNumber; 
             textBoxHeaterSetpoint3.Text = SI.TextBoxHeaterSetpoint3;
             textBoxSensorDelay2.Text = SI.TextBoxSensorDelay2;
             txtSensorSV.Text = SI.SensorSoftwareVersion.Trim();

@@ -59,8 +59,8 @@ namespace AcuVis2
 		const int DBT_DEVICEREMOVECOMPLETE = 0x8004;
 		int scale = 50;
 		const int interval = 10;
-		System.Globalization.NumberStyles param2 = System.Globalization.NumberStyles.AllowDecimalPoint;
-		System.Globalization.CultureInfo param3 = System.Globalization.CultureInfo.InvariantCulture;
+		System.Globalization.NumberStyles numberStyle = System.Globalization.NumberStyles.AllowDecimalPoint;
+		System.Globalization.CultureInfo invariantCulture = System.Globalization.CultureInfo.InvariantCulture;
 
 		public AcuVis2_main()
 		{
@@ -195,7 +195,7 @@ namespace AcuVis2
 				// before giving up. After a failure the cable list is rebuilt and the first listed
 				// port is tried, which may not be the one the user selected; an empty list leaves
 				// the port name empty.
-				int fail_count = 5;
+				int fail_count = FAIL_COUNT_LIMIT;
 				while (fail_count >= 0)
 				{
 					succesfully_connected = Sensor_USB.Connect(portname, SI);

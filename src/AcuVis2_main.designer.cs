@@ -2021,7 +2021,7 @@ namespace AcuVis2 {
             this.dgvUCT.Name = "dgvUCT";
             this.dgvUCT.RowHeadersVisible = false;
             this.dgvUCT.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvUCT_CellEndEdit);
-            this.dgvUCT.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dgvUCT_KeyPress);
+            this.dgvUCT.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dgvUCT_KeyDown);
             // 
             // col1
             // 
