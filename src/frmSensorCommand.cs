@@ -73,8 +73,8 @@ namespace AcuVis2
         /// Decimal point only, with invariant culture: "1.5" parses on any locale, while "1,5" and
         /// "-1" do not.
         /// </summary>
-        private System.Globalization.NumberStyles param2 = System.Globalization.NumberStyles.AllowDecimalPoint;
-        private System.Globalization.CultureInfo param3 = System.Globalization.CultureInfo.InvariantCulture;
+        private System.Globalization.NumberStyles numberStyle = System.Globalization.NumberStyles.AllowDecimalPoint;
+        private System.Globalization.CultureInfo invariantCulture = System.Globalization.CultureInfo.InvariantCulture;
 
         private System.ComponentModel.IContainer components;
 
@@ -553,13 +553,13 @@ namespace AcuVis2
         {
             String d = "\"";
             String chars = "\r\n ," + d;
-            bool containsQuote = false;
+            bool needsQuotes = false;
             for (int i = 0; i < chars.Length; i++)
             {
-                if (s.IndexOf(chars[i]) > -1) { containsQuote = true; }
+                if (s.IndexOf(chars[i]) > -1) { needsQuotes = true; }
             }
             s = s.Replace(d, d + d);
-            if (containsQuote) { s = d + s + d; }
+            if (needsQuotes) { s = d + s + d; }
             return s;
         }
 
@@ -772,19 +772,19 @@ namespace AcuVis2
         /// len, regex, max/min and allow are applied in their order. A later failing line can undo
         /// an earlier allow, and allow undoes any earlier failure, the "?" check included.
         /// </summary>
-        public bool ValidateEnteredCommand(string strCmd, FThostCommand selectedCommand, bool ValidIfUnderLength = false)
+        public bool ValidateEnteredCommand(string strCmd, FThostCommand command, bool ValidIfUnderLength = false)
         {
             strCmd = CommandDetail.Simplify(strCmd);
             bool strCmdIsGood = true;
-            if (selectedCommand.Rw == "R")
+            if (command.Rw == "R")
             {
                 if (!(strCmd.Contains("?")))
                 {
                     strCmdIsGood = false;
                 }
             }
-            int parsedLength = selectedCommand.comparableName().Length;
-            if (selectedCommand.Comment != null)
+            int parsedLength = command.comparableName().Length;
+            if (command.Comment != null)
             {
                 string strValue = "";
                 // strValue is the text after the command name. In under-length mode a command no
@@ -797,11 +797,11 @@ namespace AcuVis2
                 {
                     return true;
                 }
-                if (!ValidIfUnderLength && (!(strCmd.StartsWith(selectedCommand.comparableName()))))
+                if (!ValidIfUnderLength && (!(strCmd.StartsWith(command.comparableName()))))
                 {
                     return false;
                 }
-                foreach (string line in selectedCommand.Comment.Split('\n'))
+                foreach (string line in command.Comment.Split('\n'))
                 {
                     String line2 = line.Replace("\r", "");
                     int i = line2.IndexOf(":");
@@ -845,21 +845,19 @@ namespace AcuVis2
                             // otherwise.
                             int i2 = v.IndexOf(" ");
                             string paramName = v.Substring(0, i2);
-                            decimal limit = Decimal.Parse(v.Substring(i2 + 1), param2, param3);
+                            decimal limit = Decimal.Parse(v.Substring(i2 + 1), numberStyle, invariantCulture);
                             // The parameter name must appear in CommandSyntax at index 4 or
                             // beyond. Example: at index 9 the value is read from index 5 of the
                             // entered command, as many characters as the name has.
-                            int n = selectedCommand.CommandSyntax.IndexOf(paramName) - 4; // Minus 4 to find the corresponding character in the command.
-                            int i3 = paramName.Length;
-                            if (strCmd.Length >= (n + i3))
+                            int n = command.CommandSyntax.IndexOf(paramName) - 4; // Minus 4 to find the corresponding character in the command.
+                            int paramLength = paramName.Length;
+                            if (strCmd.Length >= (n + paramLength))
                             {
-                                string val1 = strCmd.Substring(n, i3);
-                                System.Globalization.NumberStyles param1 = System.Globalization.NumberStyles.AllowDecimalPoint;
-                                System.Globalization.CultureInfo param2 = System.Globalization.CultureInfo.InvariantCulture;
+                                string val1 = strCmd.Substring(n, paramLength);
                                 decimal decValue;
                                 // No sign or whitespace is allowed, so a negative or padded value
                                 // counts as bad.
-                                if (Decimal.TryParse(val1, param1, param2, out decValue))
+                                if (Decimal.TryParse(val1, numberStyle, invariantCulture, out decValue))
                                 {
                                     if (((k == "max") && (decValue > limit)) ||
                                         ((k == "min") && (decValue < limit)))
@@ -885,7 +883,7 @@ namespace AcuVis2
                     }
                 }
             }
-            else if (!(selectedCommand.comparableName() == strCmd))
+            else if (!(command.comparableName() == strCmd))
             {
                 // Without a Comment the entry must equal the name exactly.
                 strCmdIsGood = false;
