@@ -74,7 +74,7 @@ namespace AcuVis2
             Application.DoEvents();
             lock (USB_lock)
             {
-                bool result = true;
+                bool retry_allowed = true;
 
 
                 if (ConnectionIdentifier == "" && lastConnectionIdentifier != "")
@@ -82,7 +82,7 @@ namespace AcuVis2
                     ConnectionIdentifier = lastConnectionIdentifier;
                 }
 
-                bool result2;
+                bool opened;
                 while (true)
                 {
 
@@ -112,14 +112,14 @@ namespace AcuVis2
                     Rx_Buffer.Data = new byte[60];
                     Rx_Buffer.ACK = false;
 
-                    result2 = FTDIruntime.OpenBySerialNumber(ConnectionIdentifier);
+                    opened = FTDIruntime.OpenBySerialNumber(ConnectionIdentifier);
 
-                    // The result flag permits exactly one retry. The first failure clears the
-                    // identifier so the next pass opens devices[0]. A second failure leaves the
-                    // loop because result is already false.
-                    if ((result2 == false) && (result == true))
+                    // The retry_allowed flag permits exactly one retry. The first failure clears
+                    // the identifier so the next pass opens devices[0]. A second failure leaves the
+                    // loop because retry_allowed is already false.
+                    if ((opened == false) && (retry_allowed == true))
                     {
-                        result = false;
+                        retry_allowed = false;
                         ConnectionIdentifier = "";
                     }
                     else
@@ -132,7 +132,7 @@ namespace AcuVis2
 
                 // Purge comes after the line settings and before the latency and timeouts, so
                 // bytes received under the old settings are discarded before use.
-                if (result2)
+                if (opened)
                 {
                     FTDIruntime.SetBaudRate(BaudRate);
                     FTDIruntime.SetDataCharacteristics();
@@ -316,11 +316,10 @@ namespace AcuVis2
                 if (Sensor_USB.ProgressBarReference.Enabled)
                     Sensor_USB.ProgressBarReference.PerformStep();
                 string s = "";
-                Encoding ascii = Encoding.ASCII;
 
                 if (SCI_Interface.ACK)
                 {
-                    s = ascii.GetString(Rx_Buffer.Data);
+                    s = Encoding.ASCII.GetString(Rx_Buffer.Data);
 
                     fullResponse = s;
 
@@ -330,8 +329,7 @@ namespace AcuVis2
                         if (fromComma)
                             lhs = s.IndexOf(",");
 
-                        int rhs = 0;
-                        rhs = s.IndexOf("*", lhs);
+                        int rhs = s.IndexOf("*", lhs);
                         // rhs is -1 when no '*' follows, and then the untrimmed buffer is
                         // returned.
                         if (lhs > 0 && rhs > 0)
@@ -416,12 +414,8 @@ namespace AcuVis2
         /// </summary>
         static void Start_Transmission_bytes(byte[] tx_message)
         {
-            byte[] TxData = new byte[tx_message.Length];
-
             System.Diagnostics.Stopwatch timer = new System.Diagnostics.Stopwatch();
 
-
-            TxData = tx_message;
 
             if (is_port_open == true)
             {
@@ -430,7 +424,7 @@ namespace AcuVis2
                 // Discards unread input so that whatever is read next belongs to this command.
                 FTDIruntime.Purge();
 
-                FTDIruntime.Write(TxData, TxData.Length, ref bytes_Written);
+                FTDIruntime.Write(tx_message, tx_message.Length, ref bytes_Written);
                 // Reply state is reset after the write and before polling begins. Busy is set even
                 // when no reply is expected.
                 Rx_Buffer.ACK = false;
@@ -439,7 +433,7 @@ namespace AcuVis2
                 SCI_Interface.Busy = true;
                 Array.Clear(Rx_Buffer.Data, 0, Rx_Buffer.Data.Length);
 
-                uint So_far = (uint)(TxData.Length);
+                uint So_far = (uint)(tx_message.Length);
                 timer.Reset();
                 timer.Start();
                 while (So_far > 0)
@@ -481,15 +475,11 @@ namespace AcuVis2
 
             uint RxBytesInDriver = 0;
             uint Read_so_far = 0;
-            byte[] RxDataDeQ = new byte[60];
+            byte[] RxDataDeQ;
             uint Rx_DataSize = 0;
-
-            Stopwatch timer = new Stopwatch();
 
             const int Available_attempts = 25;
 
-            timer.Reset();
-            timer.Start();
             StringBuilder hexInCapture = new StringBuilder();
             for (int i = 0; i < Available_attempts; i++)
             {
@@ -504,9 +494,6 @@ namespace AcuVis2
                 else
                     Thread.Sleep(10);
             }
-
-            timer.Stop();
-
 
             FTDIruntime.Read(out RxDataDeQ, RxBytesInDriver, ref Read_so_far);
             if (Sensor_USB.LogTxRx)
@@ -535,7 +522,6 @@ namespace AcuVis2
 
             if (Rx_Buffer.Length > 2)
             {
-                bool found_CR = false;
                 // Searches backward for a CR LF pair that ends the buffered data. Because idex
                 // stops above 7, a frame shorter than 8 bytes never sets ACK.
                 for (Int32 idex = Rx_Buffer.Length; idex > 7; idex--)
@@ -545,12 +531,8 @@ namespace AcuVis2
                         Rx_Buffer.ACK = true;
                         SCI_Interface.ACK = true;
                         SCI_Interface.Busy = false;
-                        if (found_CR == false)
-
-                            break;
                         break;
                     }
-                    found_CR = true;
                 }
             }
             if (Sensor_USB.LogTxRx)
@@ -610,7 +592,7 @@ namespace AcuVis2
                     if (FTDIruntime.EEUserAreaSize(ref size))
                     {
                         //Now read in the data from the EEPROM
-                        byte[] Eeprom_data = new byte[size];
+                        byte[] Eeprom_data;
                         if (FTDIruntime.EEReadUserArea(out Eeprom_data, ref size))
                         {
                             result = new System.Text.UTF8Encoding().GetString(Eeprom_data, 0, (int)size);
@@ -713,7 +695,7 @@ namespace AcuVis2
             FTDIruntime.Purge();
 
             uint Rx_bytes = 0;
-            byte[] buffer_in = new byte[1000];
+            byte[] buffer_in;
             uint actual_bytes_read = 0;
             // Collection continues while data keeps arriving. It ends after 100 consecutive empty
             // 10 ms polls, about 1 s of silence.
@@ -900,14 +882,14 @@ namespace AcuVis2
         public static bool IsDriverDeployed()
         {
             // Throws when DevicePath is absent.
-            string B = (string)Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion", "DevicePath", null);
-            if (B == null) throw new Exception("Driver inf path not found in registry");
-            Console.WriteLine(B);
+            string devicePath = (string)Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion", "DevicePath", null);
+            if (devicePath == null) throw new Exception("Driver inf path not found in registry");
+            Console.WriteLine(devicePath);
 
             bool foundA = false;
             bool foundB = false;
 
-            DirectoryInfo info = new DirectoryInfo(B);
+            DirectoryInfo info = new DirectoryInfo(devicePath);
             FileInfo[] files = info.GetFiles();
 
             foreach (FileInfo di in files)
@@ -919,13 +901,13 @@ namespace AcuVis2
                     using (StreamReader f = new StreamReader(di.FullName))
                     {
                         Console.Write(di.Name + " = ");
-                        string B1 = f.ReadLine();
-                        if (B1.Length > 2)
-                            B1 = B1.Substring(2);
-                        Console.WriteLine(B1);
+                        string firstLine = f.ReadLine();
+                        if (firstLine.Length > 2)
+                            firstLine = firstLine.Substring(2);
+                        Console.WriteLine(firstLine);
 
-                        if (B1.Contains("FTDIBUS.INF")) foundA = true;
-                        if (B1.Contains("FTDIPORT.INF")) foundB = true;
+                        if (firstLine.Contains("FTDIBUS.INF")) foundA = true;
+                        if (firstLine.Contains("FTDIPORT.INF")) foundB = true;
                         f.Close();
                     }
                 }
