@@ -140,11 +140,6 @@ namespace AcuVis2
             internal double freq;
         };
         private NA_Summary NA_Summary_Data;
-        //Result Strings
-        private string[] ABBADataTable;
-        private string[] BCCBDataTable;
-        private string[] CAACDataTable;
-        private string[] AxisRatioTable; //Add Ratios and axis Discrimination
         private struct CORRELATION
         {
             internal double ABBA;
@@ -328,7 +323,7 @@ namespace AcuVis2
                 NA_Axis_Results_Table[tableIndex].CB_Im = data_set[i + 3];
                 NA_Axis_Results_Table[tableIndex].CA_Re = data_set[i + 4];
                 NA_Axis_Results_Table[tableIndex].CA_Im = data_set[i + 5];
-                NA_Axis_Results_Table[tableIndex].AC_Re = data_set[i + NO_OF_FAILURE_MODES];
+                NA_Axis_Results_Table[tableIndex].AC_Re = data_set[i + 10];
                 NA_Axis_Results_Table[tableIndex].AC_Im = data_set[i + 11];
                 ++tableIndex;
             }
@@ -352,20 +347,13 @@ namespace AcuVis2
                 // Magnitude is normalised to NA_FULL_SCALE, so 1.0 is full scale. Example: Re
                 // 3,420,000 and Im 4,560,000 give a root of 5,700,000 and a magnitude of 1.0.
                 // Squaring is done in double, so large ints cannot overflow.
-                double AB_temp = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].AB_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].AB_Im), 2))) / NA_FULL_SCALE;
+                AB_MagArray[i] = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].AB_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].AB_Im), 2))) / NA_FULL_SCALE;
 
-                AB_MagArray[i] = AB_temp;
-
-                AB_temp = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].BA_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].BA_Im), 2))) / NA_FULL_SCALE;
-                BA_MagArray[i] = AB_temp;
-                AB_temp = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].BC_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].BC_Im), 2))) / NA_FULL_SCALE;
-                BC_MagArray[i] = AB_temp;
-                AB_temp = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].CB_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].CB_Im), 2))) / NA_FULL_SCALE;
-                CB_MagArray[i] = AB_temp;
-                AB_temp = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].CA_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].CA_Im), 2))) / NA_FULL_SCALE;
-                CA_MagArray[i] = AB_temp;
-                AB_temp = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].AC_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].AC_Im), 2))) / NA_FULL_SCALE;
-                AC_MagArray[i] = AB_temp;
+                BA_MagArray[i] = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].BA_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].BA_Im), 2))) / NA_FULL_SCALE;
+                BC_MagArray[i] = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].BC_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].BC_Im), 2))) / NA_FULL_SCALE;
+                CB_MagArray[i] = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].CB_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].CB_Im), 2))) / NA_FULL_SCALE;
+                CA_MagArray[i] = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].CA_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].CA_Im), 2))) / NA_FULL_SCALE;
+                AC_MagArray[i] = (Math.Sqrt(Math.Pow((NA_Axis_Results_Table[i].AC_Re), 2) + Math.Pow((NA_Axis_Results_Table[i].AC_Im), 2))) / NA_FULL_SCALE;
             }
 
         } //End of CalculateTables
@@ -512,7 +500,7 @@ namespace AcuVis2
             //Board 2/AB
             var max_point = AB_Maxima[0] + FREQ_1500HZ;
             var min_point = AB_Maxima[0] - FREQ_506Hz;
-            var temp = 0;
+            var maxima_found = 0;
             // Keeps the rightward search inside the resampled arrays when the main peak lies near
             // the end of the sweep.
             if (max_point > AB_Derivative.Length)
@@ -546,10 +534,10 @@ namespace AcuVis2
             {
                 if ((AB_Derivative[i - 1] > 0) && (AB_Derivative[i] < 0))
                 {
-                    temp++;
-                    if (temp < AB_Maxima.Length)
+                    maxima_found++;
+                    if (maxima_found < AB_Maxima.Length)
                     {
-                        AB_Maxima[temp] = i;
+                        AB_Maxima[maxima_found] = i;
                     }
                 }
             }
@@ -575,7 +563,7 @@ namespace AcuVis2
 
 
             //Board 1/BA
-            temp = 0;
+            maxima_found = 0;
             // Same search as for AB. Each path keeps its own windows around its own main peak.
             max_point = BA_Maxima[0] + FREQ_1500HZ;
             min_point = BA_Maxima[0] - FREQ_506Hz;
@@ -599,10 +587,10 @@ namespace AcuVis2
             {
                 if ((BA_Derivative[i - 1] > 0) && (BA_Derivative[i] < 0))
                 {
-                    temp++;
-                    if (temp < BA_Maxima.Length)
+                    maxima_found++;
+                    if (maxima_found < BA_Maxima.Length)
                     {
-                        BA_Maxima[temp] = i;
+                        BA_Maxima[maxima_found] = i;
                     }
                 }
             }
@@ -622,7 +610,7 @@ namespace AcuVis2
             }
 
             //Board 3/BC
-            temp = 0;
+            maxima_found = 0;
             max_point = BC_Maxima[0] + FREQ_1500HZ;
             min_point = BC_Maxima[0] - FREQ_506Hz;
             if (max_point > BC_Derivative.Length)
@@ -645,10 +633,10 @@ namespace AcuVis2
             {
                 if ((BC_Derivative[i - 1] > 0) && (BC_Derivative[i] < 0))
                 {
-                    temp++;
-                    if (temp < BC_Maxima.Length)
+                    maxima_found++;
+                    if (maxima_found < BC_Maxima.Length)
                     {
-                        BC_Maxima[temp] = i;
+                        BC_Maxima[maxima_found] = i;
                     }
                 }
             }
@@ -668,7 +656,7 @@ namespace AcuVis2
             }
 
             //Board 2/CB
-            temp = 0;
+            maxima_found = 0;
             max_point = CB_Maxima[0] + FREQ_1500HZ;
             min_point = CB_Maxima[0] - FREQ_506Hz;
             if (max_point > CB_Derivative.Length)
@@ -691,10 +679,10 @@ namespace AcuVis2
             {
                 if ((CB_Derivative[i - 1] > 0) && (CB_Derivative[i] < 0))
                 {
-                    temp++;
-                    if (temp < CB_Maxima.Length)
+                    maxima_found++;
+                    if (maxima_found < CB_Maxima.Length)
                     {
-                        CB_Maxima[temp] = i;
+                        CB_Maxima[maxima_found] = i;
                     }
                 }
             }
@@ -714,7 +702,7 @@ namespace AcuVis2
             }
 
             //Board 1/CA
-            temp = 0;
+            maxima_found = 0;
             max_point = CA_Maxima[0] + FREQ_1500HZ;
             min_point = CA_Maxima[0] - FREQ_506Hz;
             if (max_point > CA_Derivative.Length)
@@ -737,10 +725,10 @@ namespace AcuVis2
             {
                 if ((CA_Derivative[i - 1] > 0) && (CA_Derivative[i] < 0))
                 {
-                    temp++;
-                    if (temp < CA_Maxima.Length)
+                    maxima_found++;
+                    if (maxima_found < CA_Maxima.Length)
                     {
-                        CA_Maxima[temp] = i;
+                        CA_Maxima[maxima_found] = i;
                     }
                 }
             }
@@ -760,7 +748,7 @@ namespace AcuVis2
             }
 
             //Board 3/AC
-            temp = 0;
+            maxima_found = 0;
             max_point = AC_Maxima[0] + FREQ_1500HZ;
             min_point = AC_Maxima[0] - FREQ_506Hz;
             if (max_point > AC_Derivative.Length)
@@ -783,10 +771,10 @@ namespace AcuVis2
             {
                 if ((AC_Derivative[i - 1] > 0) && (AC_Derivative[i] < 0))
                 {
-                    temp++;
-                    if (temp < AC_Maxima.Length)
+                    maxima_found++;
+                    if (maxima_found < AC_Maxima.Length)
                     {
-                        AC_Maxima[temp] = i;
+                        AC_Maxima[maxima_found] = i;
                     }
                 }
             }
@@ -915,10 +903,6 @@ namespace AcuVis2
         private void PostProcessResults()
         {
             //Format the final string displays
-            ABBADataTable = new string[25];
-            BCCBDataTable = new string[25];
-            CAACDataTable = new string[25];
-            AxisRatioTable = new string[9]; //Add Ratios and axis Discrimination
 
             // Rows are paths in the order AB, BA, BC, CB, CA, AC. Columns are the main, first and
             // second peak. Slots whose index is 0, or 1 for the first peak ("no first peak"), keep
@@ -1114,34 +1098,34 @@ namespace AcuVis2
                     result += 100;
                     if (AB_Spline[0] >= MagThreshold)
                     {
-                        Error_Table[0, 0] = "F";
+                        Error_Table[0, A2B] = "F";
                         // Plain assignment matches appending here because CheckResults emptied the
                         // summary and this is the first test to write to it.
                         ResultSummary_str = "AB: " + FailureModeStrings[FailureMode.MagHigh30kHz] + "\r\n";
                     }
                     if (BA_Spline[0] >= MagThreshold)
                     {
-                        Error_Table[0, 1] = "F";
+                        Error_Table[0, B2A] = "F";
                         ResultSummary_str += "BA: " + FailureModeStrings[FailureMode.MagHigh30kHz] + "\r\n";
                     }
                     if (BC_Spline[0] >= MagThreshold)
                     {
-                        Error_Table[0, 2] = "F";
+                        Error_Table[0, B2C] = "F";
                         ResultSummary_str += "BC: " + FailureModeStrings[FailureMode.MagHigh30kHz] + "\r\n";
                     }
                     if (CB_Spline[0] >= MagThreshold)
                     {
-                        Error_Table[0, 3] = "F";
+                        Error_Table[0, C2B] = "F";
                         ResultSummary_str += "CB: " + FailureModeStrings[FailureMode.MagHigh30kHz] + "\r\n";
                     }
                     if (CA_Spline[0] >= MagThreshold)
                     {
-                        Error_Table[0, 4] = "F";
+                        Error_Table[0, C2A] = "F";
                         ResultSummary_str += "CA: " + FailureModeStrings[FailureMode.MagHigh30kHz] + "\r\n";
                     }
                     if (AC_Spline[0] >= MagThreshold)
                     {
-                        Error_Table[0, 5] = "F";
+                        Error_Table[0, A2C] = "F";
                         ResultSummary_str += "AC: " + FailureModeStrings[FailureMode.MagHigh30kHz] + "\r\n";
                     }
                 }
@@ -1169,67 +1153,67 @@ namespace AcuVis2
                 //AB
                 if (Peak_Data[0, 0].magnitude <= PEAK_LOWER_LIMIT)
                 {
-                    Error_Table[2, 0] = "F";
+                    Error_Table[2, A2B] = "F";
                     ResultSummary_str += "AB: " + FailureModeStrings[FailureMode.MainPeakLow] + "\r\n";
                 }
                 else if (Peak_Data[0, 0].magnitude >= PEAK_UPPER_LIMIT)
                 {
-                    Error_Table[1, 0] = "F";
+                    Error_Table[1, A2B] = "F";
                     ResultSummary_str += "AB: " + FailureModeStrings[FailureMode.MainPeakHigh] + "\r\n";
                 }
                 //BA
                 if (Peak_Data[1, 0].magnitude <= PEAK_LOWER_LIMIT)
                 {
-                    Error_Table[2, 1] = "F";
+                    Error_Table[2, B2A] = "F";
                     ResultSummary_str += "BA: " + FailureModeStrings[FailureMode.MainPeakLow] + "\r\n";
                 }
                 else if (Peak_Data[1, 0].magnitude >= PEAK_UPPER_LIMIT)
                 {
-                    Error_Table[1, 1] = "F";
+                    Error_Table[1, B2A] = "F";
                     ResultSummary_str += "BA: " + FailureModeStrings[FailureMode.MainPeakHigh] + "\r\n";
                 }
                 //BC
                 if (Peak_Data[2, 0].magnitude <= PEAK_LOWER_LIMIT)
                 {
-                    Error_Table[2, 2] = "F";
+                    Error_Table[2, B2C] = "F";
                     ResultSummary_str += "BC: " + FailureModeStrings[FailureMode.MainPeakLow] + "\r\n";
                 }
                 else if (Peak_Data[2, 0].magnitude >= PEAK_UPPER_LIMIT)
                 {
-                    Error_Table[1, 2] = "F";
+                    Error_Table[1, B2C] = "F";
                     ResultSummary_str += "BC: " + FailureModeStrings[FailureMode.MainPeakHigh] + "\r\n";
                 }
                 //CB
                 if (Peak_Data[3, 0].magnitude <= PEAK_LOWER_LIMIT)
                 {
-                    Error_Table[2, 3] = "F";
+                    Error_Table[2, C2B] = "F";
                     ResultSummary_str += "CB: " + FailureModeStrings[FailureMode.MainPeakLow] + "\r\n";
                 }
                 else if (Peak_Data[3, 0].magnitude >= PEAK_UPPER_LIMIT)
                 {
-                    Error_Table[1, 3] = "F";
+                    Error_Table[1, C2B] = "F";
                     ResultSummary_str += "CB: " + FailureModeStrings[FailureMode.MainPeakHigh] + "\r\n";
                 }
                 //CA
                 if (Peak_Data[4, 0].magnitude <= PEAK_LOWER_LIMIT)
                 {
-                    Error_Table[2, 4] = "F";
+                    Error_Table[2, C2A] = "F";
                     ResultSummary_str += "CA: " + FailureModeStrings[FailureMode.MainPeakLow] + "\r\n";
                 }
                 else if (Peak_Data[4, 0].magnitude >= PEAK_UPPER_LIMIT)
                 {
-                    Error_Table[1, 4] = "F";
+                    Error_Table[1, C2A] = "F";
                     ResultSummary_str += "CA: " + FailureModeStrings[FailureMode.MainPeakHigh] + "\r\n";
                 }
                 //AC
                 if (Peak_Data[5, 0].magnitude <= PEAK_LOWER_LIMIT)
                 {
-                    Error_Table[2, 5] = "F";
+                    Error_Table[2, A2C] = "F";
                     ResultSummary_str += "AC: " + FailureModeStrings[FailureMode.MainPeakLow] + "\r\n";
                 }
                 else if (Peak_Data[5, 0].magnitude >= PEAK_UPPER_LIMIT)
                 {
-                    Error_Table[1, 5] = "F";
+                    Error_Table[1, A2C] = "F";
                     ResultSummary_str += "AC: " + FailureModeStrings[FailureMode.MainPeakHigh] + "\r\n";
                 }
             }
@@ -1249,37 +1233,37 @@ namespace AcuVis2
                 //AB
                 if (Peak_Data[0, 1].magnitude > Peak_Data[0, 0].magnitude)
                 {
-                    Error_Table[3, 0] = "F";
+                    Error_Table[3, A2B] = "F";
                     ResultSummary_str += "AB: " + FailureModeStrings[FailureMode.FirstPeakHigh] + "\r\n";
                 }
                 //BA
                 if (Peak_Data[1, 1].magnitude > Peak_Data[1, 0].magnitude)
                 {
-                    Error_Table[3, 1] = "F";
+                    Error_Table[3, B2A] = "F";
                     ResultSummary_str += "BA: " + FailureModeStrings[FailureMode.FirstPeakHigh] + "\r\n";
                 }
                 //BC
                 if (Peak_Data[2, 1].magnitude > Peak_Data[2, 0].magnitude)
                 {
-                    Error_Table[3, 2] = "F";
+                    Error_Table[3, B2C] = "F";
                     ResultSummary_str += "BC: " + FailureModeStrings[FailureMode.FirstPeakHigh] + "\r\n";
                 }
                 //CB
                 if (Peak_Data[3, 1].magnitude > Peak_Data[3, 0].magnitude)
                 {
-                    Error_Table[3, 3] = "F";
+                    Error_Table[3, C2B] = "F";
                     ResultSummary_str += "CB: " + FailureModeStrings[FailureMode.FirstPeakHigh] + "\r\n";
                 }
                 //CA
                 if (Peak_Data[4, 1].magnitude > Peak_Data[4, 0].magnitude)
                 {
-                    Error_Table[3, 4] = "F";
+                    Error_Table[3, C2A] = "F";
                     ResultSummary_str += "CA: " + FailureModeStrings[FailureMode.FirstPeakHigh] + "\r\n";
                 }
                 //AC
                 if (Peak_Data[5, 1].magnitude > Peak_Data[5, 0].magnitude)
                 {
-                    Error_Table[3, 5] = "F";
+                    Error_Table[3, A2C] = "F";
                     ResultSummary_str += "AC: " + FailureModeStrings[FailureMode.FirstPeakHigh] + "\r\n";
                 }
             }
@@ -1302,37 +1286,37 @@ namespace AcuVis2
                 //AB
                 if ((Trough_Data[0].magnitude > 0) && (Trough_Data[0].magnitude <= (0.3 * Peak_Data[0, 1].magnitude)))
                 {
-                    Error_Table[4, 0] = "F";
+                    Error_Table[4, A2B] = "F";
                     ResultSummary_str += "AB: " + FailureModeStrings[FailureMode.FirstTroughLow] + "\r\n";
                 }
                 //BA
                 if ((Trough_Data[1].magnitude > 0) && (Trough_Data[1].magnitude <= (0.3 * Peak_Data[1, 1].magnitude)))
                 {
-                    Error_Table[4, 1] = "F";
+                    Error_Table[4, B2A] = "F";
                     ResultSummary_str += "BA: " + FailureModeStrings[FailureMode.FirstTroughLow] + "\r\n";
                 }
                 //BC
                 if ((Trough_Data[2].magnitude > 0) && (Trough_Data[2].magnitude <= (0.3 * Peak_Data[2, 1].magnitude)))
                 {
-                    Error_Table[4, 2] = "F";
+                    Error_Table[4, B2C] = "F";
                     ResultSummary_str += "BC: " + FailureModeStrings[FailureMode.FirstTroughLow] + "\r\n";
                 }
                 //CB
                 if ((Trough_Data[3].magnitude > 0) && (Trough_Data[3].magnitude <= (0.3 * Peak_Data[3, 1].magnitude)))
                 {
-                    Error_Table[4, 3] = "F";
+                    Error_Table[4, C2B] = "F";
                     ResultSummary_str += "CB: " + FailureModeStrings[FailureMode.FirstTroughLow] + "\r\n";
                 }
                 //CA
                 if ((Trough_Data[4].magnitude > 0) && (Trough_Data[4].magnitude <= (0.3 * Peak_Data[4, 1].magnitude)))
                 {
-                    Error_Table[4, 4] = "F";
+                    Error_Table[4, C2A] = "F";
                     ResultSummary_str += "CA: " + FailureModeStrings[FailureMode.FirstTroughLow] + "\r\n";
                 }
                 //AC
                 if ((Trough_Data[5].magnitude > 0) && (Trough_Data[5].magnitude <= (0.3 * Peak_Data[5, 1].magnitude)))
                 {
-                    Error_Table[4, 5] = "F";
+                    Error_Table[4, A2C] = "F";
                     ResultSummary_str += "AC: " + FailureModeStrings[FailureMode.FirstTroughLow] + "\r\n";
                 }
             }
@@ -1356,37 +1340,37 @@ namespace AcuVis2
                 //AB
                 if (Peak_Data[0, 2].magnitude > (Peak_Ratio * Peak_Data[0, 0].magnitude))
                 {
-                    Error_Table[5, 0] = "F";
+                    Error_Table[5, A2B] = "F";
                     ResultSummary_str += "AB: " + FailureModeStrings[FailureMode.SecondPeakHigh] + "\r\n";
                 }
                 //BA
                 if (Peak_Data[1, 2].magnitude > (Peak_Ratio * Peak_Data[1, 0].magnitude))
                 {
-                    Error_Table[5, 1] = "F";
+                    Error_Table[5, B2A] = "F";
                     ResultSummary_str += "BA: " + FailureModeStrings[FailureMode.SecondPeakHigh] + "\r\n";
                 }
                 //BC
                 if (Peak_Data[2, 2].magnitude > (Peak_Ratio * Peak_Data[2, 0].magnitude))
                 {
-                    Error_Table[5, 2] = "F";
+                    Error_Table[5, B2C] = "F";
                     ResultSummary_str += "BC: " + FailureModeStrings[FailureMode.SecondPeakHigh] + "\r\n";
                 }
                 //CB
                 if (Peak_Data[3, 2].magnitude > (Peak_Ratio * Peak_Data[3, 0].magnitude))
                 {
-                    Error_Table[5, 3] = "F";
+                    Error_Table[5, C2B] = "F";
                     ResultSummary_str += "CB: " + FailureModeStrings[FailureMode.SecondPeakHigh] + "\r\n";
                 }
                 //CA
                 if (Peak_Data[4, 2].magnitude > (Peak_Ratio * Peak_Data[4, 0].magnitude))
                 {
-                    Error_Table[5, 4] = "F";
+                    Error_Table[5, C2A] = "F";
                     ResultSummary_str += "CA: " + FailureModeStrings[FailureMode.SecondPeakHigh] + "\r\n";
                 }
                 //AC
                 if (Peak_Data[5, 2].magnitude > (Peak_Ratio * Peak_Data[5, 0].magnitude))
                 {
-                    Error_Table[5, 5] = "F";
+                    Error_Table[5, A2C] = "F";
                     ResultSummary_str += "AC: " + FailureModeStrings[FailureMode.SecondPeakHigh] + "\r\n";
                 }
             }
@@ -1406,14 +1390,14 @@ namespace AcuVis2
                 //Temperature dependent limits
                 // This article discusses the speed of sound in air (https://en.wikipedia.org/wiki/Speed_of_sound#/media/File:Atmosphere_Sound_DIagram_Muite.svg	)
                 // The first value of 331.45 came from that.
-                var gap_freq = (float)(331.45 * Math.Sqrt((materialTemp + 273.15) / 273.15));
+                var sound_speed = (float)(331.45 * Math.Sqrt((materialTemp + 273.15) / 273.15));
                 // Dividing the speed of sound in m/s by the gap gives a frequency in Hz. Example
                 // at 20 °C: sqrt(293.15 / 273.15) is about 1.03596, giving a speed of about
                 // 343.37. Then 343.37 / 0.0097 rounds to 35399, so the limits are 34899 and 35899
                 // Hz. At 0 °C the centre is 34170 Hz.
-                double lower_freq = gap_freq / HOUSING_GAP;
-                min_peak_freq = (int)Math.Round(lower_freq) - 500;
-                max_peak_freq = (int)Math.Round(lower_freq) + 500;
+                double centre_freq = sound_speed / HOUSING_GAP;
+                min_peak_freq = (int)Math.Round(centre_freq) - 500;
+                max_peak_freq = (int)Math.Round(centre_freq) + 500;
             }
             // A peak exactly on either limit fails. Peak frequencies sit on the 18.75 Hz grid,
             // which sets the resolution of this check.
@@ -1432,67 +1416,67 @@ namespace AcuVis2
                 //AB
                 if (Peak_Data[0, 0].freq <= min_peak_freq)
                 {
-                    Error_Table[7, 0] = "F";
+                    Error_Table[7, A2B] = "F";
                     ResultSummary_str += "AB: " + FailureModeStrings[FailureMode.MainPeakFreqLow] + "\r\n";
                 }
                 else if (Peak_Data[0, 0].freq >= max_peak_freq)
                 {
-                    Error_Table[6, 0] = "F";
+                    Error_Table[6, A2B] = "F";
                     ResultSummary_str += "AB: " + FailureModeStrings[FailureMode.MainPeakFreqHigh] + "\r\n";
                 }
                 //BA
                 if (Peak_Data[1, 0].freq <= min_peak_freq)
                 {
-                    Error_Table[7, 1] = "F";
+                    Error_Table[7, B2A] = "F";
                     ResultSummary_str += "BA: " + FailureModeStrings[FailureMode.MainPeakFreqLow] + "\r\n";
                 }
                 else if (Peak_Data[1, 0].freq >= max_peak_freq)
                 {
-                    Error_Table[6, 1] = "F";
+                    Error_Table[6, B2A] = "F";
                     ResultSummary_str += "BA: " + FailureModeStrings[FailureMode.MainPeakFreqHigh] + "\r\n";
                 }
                 //BC
                 if (Peak_Data[2, 0].freq <= min_peak_freq)
                 {
-                    Error_Table[7, 2] = "F";
+                    Error_Table[7, B2C] = "F";
                     ResultSummary_str += "BC: " + FailureModeStrings[FailureMode.MainPeakFreqLow] + "\r\n";
                 }
                 else if (Peak_Data[2, 0].freq >= max_peak_freq)
                 {
-                    Error_Table[6, 2] = "F";
+                    Error_Table[6, B2C] = "F";
                     ResultSummary_str += "BC: " + FailureModeStrings[FailureMode.MainPeakFreqHigh] + "\r\n";
                 }
                 //CB
                 if (Peak_Data[3, 0].freq <= min_peak_freq)
                 {
-                    Error_Table[7, 3] = "F";
+                    Error_Table[7, C2B] = "F";
                     ResultSummary_str += "CB: " + FailureModeStrings[FailureMode.MainPeakFreqLow] + "\r\n";
                 }
                 else if (Peak_Data[3, 0].freq >= max_peak_freq)
                 {
-                    Error_Table[6, 3] = "F";
+                    Error_Table[6, C2B] = "F";
                     ResultSummary_str += "CB: " + FailureModeStrings[FailureMode.MainPeakFreqHigh] + "\r\n";
                 }
                 //CA
                 if (Peak_Data[4, 0].freq <= min_peak_freq)
                 {
-                    Error_Table[7, 4] = "F";
+                    Error_Table[7, C2A] = "F";
                     ResultSummary_str += "CA: " + FailureModeStrings[FailureMode.MainPeakFreqLow] + "\r\n";
                 }
                 else if (Peak_Data[4, 0].freq >= max_peak_freq)
                 {
-                    Error_Table[6, 4] = "F";
+                    Error_Table[6, C2A] = "F";
                     ResultSummary_str += "CA: " + FailureModeStrings[FailureMode.MainPeakFreqHigh] + "\r\n";
                 }
                 //AC
                 if (Peak_Data[5, 0].freq <= min_peak_freq)
                 {
-                    Error_Table[7, 5] = "F";
+                    Error_Table[7, A2C] = "F";
                     ResultSummary_str += "AC: " + FailureModeStrings[FailureMode.MainPeakFreqLow] + "\r\n";
                 }
                 else if (Peak_Data[5, 0].freq >= max_peak_freq)
                 {
-                    Error_Table[6, 5] = "F";
+                    Error_Table[6, A2C] = "F";
                     ResultSummary_str += "AC: " + FailureModeStrings[FailureMode.MainPeakFreqHigh] + "\r\n";
                 }
             }
@@ -1509,19 +1493,19 @@ namespace AcuVis2
                 //AB BA
                 if (Axis_Correlation.ABBA <= MIN_CORR_LIMIT)
                 {
-                    Error_Table[8, 0] = "F";
+                    Error_Table[8, A2B] = "F";
                     ResultSummary_str += "AB/BA: " + FailureModeStrings[FailureMode.AxisCorrelationPoor] + "\r\n";
                 }
                 //BC CB
                 if (Axis_Correlation.BCCB <= MIN_CORR_LIMIT)
                 {
-                    Error_Table[8, 2] = "F";
+                    Error_Table[8, B2C] = "F";
                     ResultSummary_str += "BC/CB: " + FailureModeStrings[FailureMode.AxisCorrelationPoor] + "\r\n";
                 }
                 //CA AC
                 if (Axis_Correlation.CAAC <= MIN_CORR_LIMIT)
                 {
-                    Error_Table[8, 4] = "F";
+                    Error_Table[8, C2A] = "F";
                     ResultSummary_str += "CA/AC: " + FailureModeStrings[FailureMode.AxisCorrelationPoor] + "\r\n";
                 }
             }
@@ -1548,37 +1532,37 @@ namespace AcuVis2
                     //AB
                     if (AB_Spline[AB_Maxima[0] - FREQ_1000HZ] > Mag1000Hz_threshold)
                     {
-                        Error_Table[9, 0] = "F";
+                        Error_Table[9, A2B] = "F";
                         ResultSummary_str += "AB: " + FailureModeStrings[FailureMode.MagHigh34kHz] + "\r\n";
                     }
                     //BA
                     if (BA_Spline[BA_Maxima[0] - FREQ_1000HZ] > Mag1000Hz_threshold)
                     {
-                        Error_Table[9, 1] = "F";
+                        Error_Table[9, B2A] = "F";
                         ResultSummary_str += "BA: " + FailureModeStrings[FailureMode.MagHigh34kHz] + "\r\n";
                     }
                     //BC
                     if (BC_Spline[BC_Maxima[0] - FREQ_1000HZ] > Mag1000Hz_threshold)
                     {
-                        Error_Table[9, 2] = "F";
+                        Error_Table[9, B2C] = "F";
                         ResultSummary_str += "BC: " + FailureModeStrings[FailureMode.MagHigh34kHz] + "\r\n";
                     }
                     //CB
                     if (CB_Spline[CB_Maxima[0] - FREQ_1000HZ] > Mag1000Hz_threshold)
                     {
-                        Error_Table[9, 3] = "F";
+                        Error_Table[9, C2B] = "F";
                         ResultSummary_str += "CB: " + FailureModeStrings[FailureMode.MagHigh34kHz] + "\r\n";
                     }
                     //CA
                     if (CA_Spline[CA_Maxima[0] - FREQ_1000HZ] > Mag1000Hz_threshold)
                     {
-                        Error_Table[9, 4] = "F";
+                        Error_Table[9, C2A] = "F";
                         ResultSummary_str += "CA: " + FailureModeStrings[FailureMode.MagHigh34kHz] + "\r\n";
                     }
                     //AC
                     if (AC_Spline[AC_Maxima[0] - FREQ_1000HZ] > Mag1000Hz_threshold)
                     {
-                        Error_Table[9, 5] = "F";
+                        Error_Table[9, A2C] = "F";
                         ResultSummary_str += "AC: " + FailureModeStrings[FailureMode.MagHigh34kHz] + "\r\n";
                     }
                 }
