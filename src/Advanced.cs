@@ -124,18 +124,18 @@ namespace AcuVis2
                 main.lblSelectiveFilterInf.Text = i + Local_Resource.GetString("lgx__x_") + mult + Local_Resource.GetString("lgx_ms");
                 filterVal = i * mult;
                 int secs = filterVal / 1000;
-                string TMK = filterVal + Local_Resource.GetString("lgx__ms");
+                string periodText = filterVal + Local_Resource.GetString("lgx__ms");
                 // Whole seconds are shown in seconds and other values in ms. The dropdown labels
                 // follow the same rule.
                 if (filterVal == 1000)
                 {
-                    TMK = Local_Resource.GetString("lgx_1_second");
+                    periodText = Local_Resource.GetString("lgx_1_second");
                 }
                 else if ((filterVal % 1000) == 0)
                 {
-                    TMK = secs + Local_Resource.GetString("lgx__seconds");
+                    periodText = secs + Local_Resource.GetString("lgx__seconds");
                 }
-                main.txtFilterValidityPeriod.Text = TMK;
+                main.txtFilterValidityPeriod.Text = periodText;
             }
             main.cbSelectiveDropdown.Items.Clear();
             var selectedIndex = 0;

@@ -334,18 +334,18 @@ namespace AcuVis2
             if (SI.Is_V22_sensor || SI.Is_P24_sensor)
             {
                 //  Offset current
-                string AQQ_response = Sensor_USB.Query("CL?");
-                if (AQQ_response.Length > 4)
+                string CL_response = Sensor_USB.Query("CL?");
+                if (CL_response.Length > 4)
                 {
                     if (Main.Datum4mA_radioButton.Checked)
                     {
                         // 'N' selects the 4 mA datum and 'O' the 12 mA datum. These are the same
                         // letters read back in QueryAndGetCurrentLoopSettings.
-                        AQQ_response = "N" + AQQ_response.Substring(1);
+                        CL_response = "N" + CL_response.Substring(1);
                     }
                     else
                     {
-                        AQQ_response = "O" + AQQ_response.Substring(1);
+                        CL_response = "O" + CL_response.Substring(1);
                     }
 
                     // This is the same format read back by QueryAndGetCurrentLoopSettings: two
@@ -355,13 +355,13 @@ namespace AcuVis2
                     // Keeps the datum letter and the next two characters from the sensor's own
                     // reply and replaces only the error-current digits. The Length check above
                     // guarantees at least 5 characters.
-                    AQQ_response = AQQ_response.Substring(0, 3) + ErrCurrent;
+                    CL_response = CL_response.Substring(0, 3) + ErrCurrent;
 
-                    Sensor_USB.Command("CL" + AQQ_response);
+                    Sensor_USB.Command("CL" + CL_response);
 
                     // The read-back must equal the sent body exactly. Otherwise the error text
                     // ends up in lblStatus at the end of the method.
-                    if (Sensor_USB.Query("CL?") != AQQ_response)
+                    if (Sensor_USB.Query("CL?") != CL_response)
                     {
                         //  Failed somehow
                         error += Local_Resource.GetString("lgx_Error");
@@ -413,8 +413,8 @@ namespace AcuVis2
         {
             Main.lblCurrentLoopNotDetected.Visible = false;
 
-            string AQQ_response = Sensor_USB.Query("CL?");
-            if (AQQ_response.Length > 4)
+            string CL_response = Sensor_USB.Query("CL?");
+            if (CL_response.Length > 4)
             {
                 // One retry: an exception below runs the block a second time, then the method
                 // gives up without a message.
@@ -424,13 +424,13 @@ namespace AcuVis2
                 {
                     try
                     {
-                        if (AQQ_response[0] == 'N')
+                        if (CL_response[0] == 'N')
                         {
                             Main.OffsetCurrent_textBox.Text = Local_Resource.GetString("lgx_4mA");
 
                             Main.Datum4mA_radioButton.Checked = true;
                         }
-                        else if (AQQ_response[0] == 'O')
+                        else if (CL_response[0] == 'O')
                         {
                             Main.OffsetCurrent_textBox.Text = Local_Resource.GetString("lgx_12mA");
 
@@ -443,13 +443,13 @@ namespace AcuVis2
 
                         // Characters 3-4 hold the error current in tenths of a mA, so "35" becomes
                         // "3.5" for display and parses to 3.5 for the up-down.
-                        Main.ErrCurrent_textBox.Text = AQQ_response.Substring(3, 2).Insert(1, ".");
+                        Main.ErrCurrent_textBox.Text = CL_response.Substring(3, 2).Insert(1, ".");
                         Main.ErrCurrent_textBox.Text += Local_Resource.GetString("lgx_mA");
                         Main.ErrCurrent_UpDown.Enabled = true;
                         var NumberStyle = System.Globalization.NumberStyles.AllowDecimalPoint;
                         var Culture     = System.Globalization.CultureInfo.InvariantCulture;
                         decimal error_value;
-                        if (decimal.TryParse  (AQQ_response.Substring(3, 2).Insert(1, "."), NumberStyle, Culture, out error_value))
+                        if (decimal.TryParse  (CL_response.Substring(3, 2).Insert(1, "."), NumberStyle, Culture, out error_value))
                         {
                             Main.ErrCurrent_UpDown.Value   = error_value;
                         }
@@ -457,7 +457,7 @@ namespace AcuVis2
                         // The second character of the CL? reply is one hex digit, so speed_index
                         // is 0 to 15 ("A" gives 10). Only P24 sensors show 10 to 15; on other
                         // sensors anything above 9 shows a blank range.
-                        int speed_index = int.Parse(AQQ_response[1].ToString(), System.Globalization.NumberStyles.HexNumber);
+                        int speed_index = int.Parse(CL_response[1].ToString(), System.Globalization.NumberStyles.HexNumber);
 
                         if (AcuVis2_main.SI.Is_P24_sensor && speed_index < 16)
                         {
@@ -504,7 +504,7 @@ namespace AcuVis2
                             }
                         }
 
-                        WarningsForm.RecordInfo(WarningsForm.RecordDataType.CurrentLoopSettings, AQQ_response);
+                        WarningsForm.RecordInfo(WarningsForm.RecordDataType.CurrentLoopSettings, CL_response);
 
                     }
                     catch (Exception)
@@ -602,7 +602,7 @@ namespace AcuVis2
                     // The degree unit is appended only to a numeric setpoint, and "+" only when
                     // the text starts with a digit. So "25" shows as "+25" with the unit, while
                     // "Off" stays bare.
-                    if ( heaterSetpointTemp.Length > 0 && int.TryParse(heaterSetpointTemp, out int heaterSetpointTempInt) )
+                    if ( heaterSetpointTemp.Length > 0 && int.TryParse(heaterSetpointTemp, out _) )
                     {
                         heaterSetpointTemp += appendStatement;
                     }
@@ -638,9 +638,7 @@ namespace AcuVis2
                     Main.txtSensorTemperature.Text = SensorTemperature + appendStatement;
                     Main.txtHeaterDutyCycle.Text = HeaterDutyCycle;
 
-                    double HeaterDutyCycle_double = 0.0;
                     float SensorTemperature_float;
-                    double.TryParse(HeaterDutyCycle, out HeaterDutyCycle_double );
                     float.TryParse(SensorTemperature, out SensorTemperature_float );
 
                     // These run last, so they decide the setpoint marker state whatever was set
@@ -842,18 +840,18 @@ namespace AcuVis2
                         // Filter lengths count in units of 200 ms on V22 and 100 ms on P24.
                         if (SI.Is_V22_sensor) speed_resolution = 200;
 
-                        string FL_response = Sensor_USB.Query("FL?L");
+                        string FLL_response = Sensor_USB.Query("FL?L");
 
                         // FL?L reply layout: characters 0-3 are the speed length and 5-8 the
                         // direction length, both as unit counts.
-                        int filter_speed_value = int.Parse(FL_response.Substring(0, 4));
-                        int filter_direction_value = int.Parse(FL_response.Substring(5, 4));
+                        int filter_speed_value = int.Parse(FLL_response.Substring(0, 4));
+                        int filter_direction_value = int.Parse(FLL_response.Substring(5, 4));
 
                         PopulateWDdropdown(Main.txtWDfilterShowSpeed, Main.lblUnitSpd, Main.cbWDfilterS, filter_speed_value, speed_resolution);
                         PopulateWDdropdown(Main.txtWDfilterShowDirection, Main.lblUnitDir, Main.cbWDfilterD, filter_direction_value, speed_resolution);
                         lengths_are_visible = true;
 
-                        WarningsForm.RecordInfo(WarningsForm.RecordDataType.SpeedAndDirectionFilterLength, FL_response);
+                        WarningsForm.RecordInfo(WarningsForm.RecordDataType.SpeedAndDirectionFilterLength, FLL_response);
                     }
 
                     Main.SetVisibleWDfilterLengths(lengths_are_visible);

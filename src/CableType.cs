@@ -73,8 +73,8 @@ namespace AcuVis2
                     // Only the exact string "Yes" sets a flag. "No" and an empty string both give
                     // false.
                     d.HeaterPower = (cableData[i, 6] == "Yes");
-                    d.Analogue = (cableData[i, 7] == "Yes"); ;
-                    d.Compass = (cableData[i, 8] == "Yes"); ;
+                    d.Analogue = (cableData[i, 7] == "Yes");
+                    d.Compass = (cableData[i, 8] == "Yes");
 
                     ct.Add(d);
                 }

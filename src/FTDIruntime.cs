@@ -88,25 +88,20 @@ namespace AcuVis2
                 // is read from pArgs1 after Invoke. The other wrappers return values the same way.
                 m1.Invoke(objFTDI, pArgs1);
                 numDevs = (UInt32)pArgs1[0];
-                // Nested types are named with '+'. Both lookups ignore case and throw if the type
+                // Nested types are named with '+'. The lookup ignores case and throws if the type
                 // is missing.
                 Type FT_DEVICE_INFO_NODE = DLL.GetType("FTD2XX_NET.FTDI+FT_DEVICE_INFO_NODE", true, true);
-                Type FT_STATUS = DLL.GetType("FTD2XX_NET.FTDI+FT_STATUS", true, true);
 
                 // Get serial number info for each FTDI device.
-                object[] arg = new object[(int)numDevs];
                 if (numDevs == 0)
                 {
                     return new String[] { };
                 }
-                arg.SetValue(FT_DEVICE_INFO_NODE, 0);
 
                 MethodInfo m2 = typeFTDI.GetMethod("GetDeviceList");
                 // The array must have the library's own element type so that GetDeviceList can
                 // fill it in place.
                 Array Aarg = Array.CreateInstance(FT_DEVICE_INFO_NODE, (int)numDevs);
-                object[] argz = new object[1];
-                argz[0] = Activator.CreateInstance(FT_DEVICE_INFO_NODE);
 
                 object statusCode = m2.Invoke(objFTDI, new object[] { Aarg });
 
@@ -280,7 +275,7 @@ namespace AcuVis2
             // The size only seeds nBytes, which EEReadUserArea overwrites with the count actually
             // read. Both status results are ignored here.
             EEUserAreaSize(ref nBytes);
-            Byte[] bytesToRead = new Byte[nBytes];
+            Byte[] bytesToRead;
             EEReadUserArea(out bytesToRead, ref nBytes);
             // Only the bytes read are decoded, not the rest of the 1000-byte buffer.
             return System.Text.Encoding.UTF8.GetString(bytesToRead, 0, (int)nBytes);

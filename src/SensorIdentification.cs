@@ -74,7 +74,6 @@ namespace AcuVis2
         string _FT_product_variant;
         string _FT_product_name;
         string _FT_product_version;
-        string _product_name_from_cable;
         bool has_heater_power_from_cable;
         bool is_analogue;
         bool has_compass;
@@ -344,8 +343,6 @@ namespace AcuVis2
                 if ((eepromData.Contains(ct.ContainsText)) || (eepromData.Contains(ct.OrContainsText)))
                 {
                     cableName = ct.CablePartNumber;
-                    var variant = ct.CableVariant;
-                    _product_name_from_cable = ct.ProductName;
                     has_heater_power_from_cable = ct.HeaterPower;
                     is_analogue = ct.Analogue;
                     has_compass = ct.Compass;
@@ -777,7 +774,7 @@ namespace AcuVis2
                 }
             }
 
-            #region PART2 - validate sensor
+            #region Validate sensor
             // Fallback when the loop ended without a parsed version: a single SV? query decides
             // whether the sensor counts as responding.
             if (!versionIdentified)
@@ -844,16 +841,16 @@ namespace AcuVis2
                 }
                 textBoxBaudRate2 = baudRate;
 
-                string queryResult2 = Sensor_USB.Query("DL?", false);
+                string sensorDelayText = Sensor_USB.Query("DL?", false);
                 int sdelay;
-                if (int.TryParse(queryResult2, out sdelay))
+                if (int.TryParse(sensorDelayText, out sdelay))
                 {
                     // DL? counts in 50 ms steps. For example, "4" is shown as "4 (200" plus the
                     // localized ms text and ")".
                     sdelay *= 50;
-                    queryResult2 = queryResult2 + " (" + sdelay + Local_Resource.GetString("lgx_ms") + ")";
+                    sensorDelayText = sensorDelayText + " (" + sdelay + Local_Resource.GetString("lgx_ms") + ")";
                 }
-                textBoxSensorDelay2 = queryResult2;
+                textBoxSensorDelay2 = sensorDelayText;
 
                 // An LTD variant found at the sensor marks it analogue even if the cable did not.
                 if (_FT_product_variant == "LTD")
