@@ -91,7 +91,7 @@ namespace AcuVis2
                 {
                     mainForm.disconnect_warning_displayed = false;
                     Owner.Enabled = true;
-                    mainForm.SetupNotConnectedDisplay();        //in brackets, definition in Main_progfunction.cs
+                    mainForm.SetupNotConnectedDisplay();        //definition in AcuVis2_main.Display.cs
                     mainForm.ResetForNewConnection();
                 }
                 else

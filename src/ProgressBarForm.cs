@@ -12,7 +12,6 @@ namespace AcuVis2
         // note: not sure whether given a method call that takes more than 30 seconds to return, that this will always exit..
         System.Diagnostics.Stopwatch s;
         public Point locate;
-        string _filename;
         string _fileContents;
 
         public Progress(AcuVis2_main caller, bool makevisible)
@@ -50,13 +49,12 @@ namespace AcuVis2
 
         #region For lockstep only - special exports that require progress bar functionality but won't immediately release other threads when closed
         public void ShowDialogAndSaveFile(string filename,
-            string fileContents, string title = "", string fff = "fff")
+            string fileContents, string title = "", string defaultExt = "fff")
         {
-            this._filename = filename;
             this._fileContents = fileContents;
             saveFileDialog1.Title = title;
             saveFileDialog1.FileName = filename;
-            saveFileDialog1.DefaultExt = fff;
+            saveFileDialog1.DefaultExt = defaultExt;
 
             // The file is written in the FileOk handler from _fileContents, so that field must be
             // set first.
@@ -69,12 +67,10 @@ namespace AcuVis2
         {
             if (!e.Cancel)
             {
-                string filepath = saveFileDialog1.FileName;
-
                 try
                 {
                     // Any failure is reduced to a message; the exception is not passed on.
-                    File.WriteAllText(filepath, _fileContents);
+                    File.WriteAllText(saveFileDialog1.FileName, _fileContents);
                     MessageBox.Show(MainFormStrings.lgx_Diagnostic_file_has_been_saved);
                 }
                 catch (Exception)

@@ -298,7 +298,7 @@ namespace AcuVis2
         public static bool ValidateCurrentSettingsAgainstFirst(SensorIdentification SI)
         {
             bool ret = false;
-            bool bugFix = false;
+            bool uctDisabled = false;
 
             foreach (Info x in warnings.Where(a => (a.param != a.param.Trim())))
             {
@@ -331,9 +331,9 @@ namespace AcuVis2
                             RecordDataType i = current.type;
 
                             // UserCalibrationTable comes before UserCalibrationTableData in the
-                            // enum, so bugFix is already set when the table data is compared.
+                            // enum, so uctDisabled is already set when the table data is compared.
                             // Reordering the enum changes which differences count.
-                            if ((current.type == RecordDataType.UserCalibrationTable) && (Fixp(current.param, i) == "D")) bugFix = true;
+                            if ((current.type == RecordDataType.UserCalibrationTable) && (Fixp(current.param, i) == "D")) uctDisabled = true;
                             if (Fixp(first.param, i) != Fixp(current.param, i))
                             {   // History books won't show a warning if you've gone back to the original DF
                                 current.Warning = true;
@@ -341,7 +341,7 @@ namespace AcuVis2
                                 // Once the current table is disabled, a table data difference is
                                 // still flagged on its row but does not make the result true, so
                                 // on its own it does not show the warning button.
-                                if (!(bugFix && current.type == RecordDataType.UserCalibrationTableData)) ret = true; // not orignally on either so don't need to send
+                                if (!(uctDisabled && current.type == RecordDataType.UserCalibrationTableData)) ret = true; // not orignally on either so don't need to send
                             }
                         }
                     }
@@ -445,17 +445,17 @@ namespace AcuVis2
             lisWitems = getList.ToArray();
             // Fires once, since the tick disables it, and scrolls to the last row again half a
             // second later.
-            System.Windows.Forms.Timer dummy = new System.Windows.Forms.Timer();
-            dummy.Interval = 500;
-            dummy.Tick += (t, args) =>
+            System.Windows.Forms.Timer scrollTimer = new System.Windows.Forms.Timer();
+            scrollTimer.Interval = 500;
+            scrollTimer.Tick += (t, args) =>
             {
-                dummy.Enabled = false;
+                scrollTimer.Enabled = false;
                 if (lisW.Items.Count > 0)
                 {
                     lisW.Items[lisW.Items.Count - 1].EnsureVisible();
                 }
             };
-            dummy.Enabled = true;
+            scrollTimer.Enabled = true;
         }
         private void lisW_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -537,7 +537,7 @@ namespace AcuVis2
             earliest = 32767;
 
             cbDateTimeSelect.Items.Clear();
-            Dictionary<int, int> DateToIndex = new Dictionary<int, int>();
+            Dictionary<int, int> connToCbDateIndex = new Dictionary<int, int>();
             dictCbDateIndexToConn = new Dictionary<int, int>();
             int sq = 0;
             foreach (Info a in warnings)
@@ -550,11 +550,11 @@ namespace AcuVis2
                 // One combo entry per connection, in order of first appearance, labelled with that
                 // connection's first record time. dictCbDateIndexToConn maps the entry back to its
                 // connection.
-                if (!DateToIndex.ContainsKey(a.ConnNumber))
+                if (!connToCbDateIndex.ContainsKey(a.ConnNumber))
                 {
                     cbDateTimeSelect.Items.Add(a.dt.ToString());
                     dictCbDateIndexToConn.Add(sq, a.ConnNumber);
-                    DateToIndex.Add(a.ConnNumber, sq++);
+                    connToCbDateIndex.Add(a.ConnNumber, sq++);
                 }
             }
             cbDateTimeSelect.Visible = false;
@@ -573,7 +573,7 @@ namespace AcuVis2
             // Stops cbDateTimeSelect_SelectedIndexChanged from filling the list while the index is
             // set here, since the fill below does it.
             noInfiniteLoopsPlease = true;
-            if (DateToIndex.ContainsKey(showConnection)) cbDateTimeSelect.SelectedIndex = DateToIndex[showConnection];
+            if (connToCbDateIndex.ContainsKey(showConnection)) cbDateTimeSelect.SelectedIndex = connToCbDateIndex[showConnection];
             noInfiniteLoopsPlease = false;
             lisW.Focus();
             lisW.SelectedIndices.Clear();
@@ -804,9 +804,8 @@ namespace AcuVis2
                     {
                         using (StreamReader sr = new StreamReader(filename))
                         {
-                            fileXmlContainer fxc = new fileXmlContainer();
-                            XmlSerializer writer = new XmlSerializer(fxc.GetType());
-                            fxc = (fileXmlContainer)writer.Deserialize(sr);
+                            XmlSerializer serializer = new XmlSerializer(typeof(fileXmlContainer));
+                            fileXmlContainer fxc = (fileXmlContainer)serializer.Deserialize(sr);
                             sr.Close();
                             settings = fxc.data;
                             settingsLoaded = true;
@@ -1084,8 +1083,6 @@ namespace AcuVis2
         private ComboBox cbDateTimeSelect;
         private RoundedButton btnRevert;
         private Label lblRevertWait;
-        private System.Globalization.NumberStyles param2 = NumberStyles.AllowDecimalPoint;
-        private System.Globalization.CultureInfo param3 = CultureInfo.InvariantCulture;
         private Label label2;
         private Label lblRevertText;
         #endregion

@@ -63,8 +63,7 @@ namespace AcuVis2
         private void NotUsed()      // This is just so the literal will get loaded into the resxource file
         {
                                     // Which by the way also causes it to get loaded into the satellite dll's!!!
-            String x;
-            x = Local_Resource.GetString("lgx_Acoustic_Temperature");
+            Local_Resource.GetString("lgx_Acoustic_Temperature");
         }
 
         Dictionary<WarningsForm.RecordDataType, string> dictTextForWarningTypes;
