@@ -166,16 +166,16 @@ namespace AcuVis2
 
                 var ontop = new Pen(onTopOfColor);
 
-                var bifurcationCountBeforeStop = roundingSize; // fixed count, same as the rounding size
+                var cornerRowCount = roundingSize; // fixed count, same as the rounding size
 
                 if (!cached)
                 {
-                    CachedBorderWidths = new int[bifurcationCountBeforeStop];
+                    CachedBorderWidths = new int[cornerRowCount];
                     var bordercolor = borderPen.Color.ToArgb();
                     // Swap red and blue and drop alpha to compare with GetPixel: (181,177,176) is
                     // ARGB 0xFFB5B1B0 and COLORREF 0x00B0B1B5.
                     var bordercolorFlip = ((bordercolor & 0xFF0000) >> 16) | (bordercolor & 0x00FF00) | ((bordercolor & 0x0000FF) << 16);
-                    for (var i = 0; i < bifurcationCountBeforeStop; i++)
+                    for (var i = 0; i < cornerRowCount; i++)
                     {
                         //new attempt that does not set off alarms
                         var y = e.ClipRectangle.Top + i;
@@ -211,7 +211,7 @@ namespace AcuVis2
                 }
 
 
-                for (var k = 0; k < bifurcationCountBeforeStop; k++)
+                for (var k = 0; k < cornerRowCount; k++)
                 {
                     var y = e.ClipRectangle.Top + k;
 

@@ -54,56 +54,56 @@ namespace AcuVis2
             {
                 //Check all the controls that we have
 
-                foreach (Control circ in controls)
+                foreach (Control control in controls)
                 {
-                    if (circ != frm)
+                    if (control != frm)
                     {
                         try
                         {
                             //See if the PixelHeight matches the TOP of the control.
 
-                            if (circ.FindForm().PointToClient(circ.Parent.PointToScreen(circ.Location)).Y == PixelHeight)
+                            if (control.FindForm().PointToClient(control.Parent.PointToScreen(control.Location)).Y == PixelHeight)
                             {
                                 //Switch the foreground colour of the control to one of our colors
-                                circ.ForeColor = Colors[counter];
+                                control.ForeColor = Colors[counter];
                                 //Now print the Pixel height next to the control
-                                string str = PixelHeight + ":" + circ.Name;
+                                string str = PixelHeight + ":" + control.Name;
                                 // Exact type checks, so subclasses of these types keep their text.
                                 // Labels 5 pixels wide or narrower also keep their text.
-                                if (circ.GetType() == typeof(TextBox))
+                                if (control.GetType() == typeof(TextBox))
                                 {
 
-                                    circ.Text = str.ToString();
+                                    control.Text = str.ToString();
                                 }
-                                if (circ.GetType() == typeof(Label) && circ.Width > 5)
+                                if (control.GetType() == typeof(Label) && control.Width > 5)
                                 {
-                                    circ.Text = str.ToString();
+                                    control.Text = str.ToString();
                                 }
-                                if (circ.GetType() == typeof(Button))
+                                if (control.GetType() == typeof(Button))
                                 {
-                                    circ.Text = str.ToString();
+                                    control.Text = str.ToString();
                                 }
-                                if (circ.GetType() == typeof(RoundedButton))
+                                if (control.GetType() == typeof(RoundedButton))
                                 {
-                                    circ.Text = str.ToString();
+                                    control.Text = str.ToString();
                                 }
-                                if (circ.GetType() == typeof(BorderedGroupBox))
+                                if (control.GetType() == typeof(BorderedGroupBox))
                                 {
-                                    circ.Text = str.ToString();
+                                    control.Text = str.ToString();
                                 }
-                                if (circ.GetType() == typeof(RadioButton))
+                                if (control.GetType() == typeof(RadioButton))
                                 {
-                                    circ.Text = str.ToString();
+                                    control.Text = str.ToString();
                                 }
-                                if (circ.GetType() == typeof(NumericUpDown))
+                                if (control.GetType() == typeof(NumericUpDown))
                                 {
-                                    circ.Text = str.ToString();
+                                    control.Text = str.ToString();
                                 }
-                                if (circ.GetType() == typeof(ComboBox))
+                                if (control.GetType() == typeof(ComboBox))
                                 {
-                                    ((ComboBox)circ).Items[0] = str.ToString();
-                                    ((ComboBox)circ).SelectedIndex = 0;
-                                    ((ComboBox)circ).AutoScrollOffset = new Point(0, 0);
+                                    ((ComboBox)control).Items[0] = str.ToString();
+                                    ((ComboBox)control).SelectedIndex = 0;
+                                    ((ComboBox)control).AutoScrollOffset = new Point(0, 0);
                                 }
                                 
                             }

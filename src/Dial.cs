@@ -318,7 +318,6 @@ namespace AcuVis2
             sf.LineAlignment = System.Drawing.StringAlignment.Center;
             sf.Alignment = System.Drawing.StringAlignment.Center;
 
-            using (System.Drawing.SolidBrush centerBrush = new System.Drawing.SolidBrush(Color.Black))
             using (Pen tickpen = new Pen(Color.White, 3))
             {
                 int thickness = 5;      //Thickness of the outer gradient circle
@@ -370,7 +369,7 @@ namespace AcuVis2
                 float tickinnerwidth = tickinner * ClientSizeWidth;
                 float tickinnerheight = tickinner * ClientSizeHeight;
                 float textcirclewidth = textcircle * ClientSizeWidth;
-                float textcirclethith = textcircle * ClientSizeHeight;
+                float textcircleheight = textcircle * ClientSizeHeight;
 
                 // case where the angles are the same need to handle end angle alone
                 int _endAngle = angle_end;
@@ -495,7 +494,7 @@ namespace AcuVis2
                         
                         // The label is centred on the text circle, at the angle of its tick's left
                         // corner.
-                        gr.DrawString(printcharacter, current_font, Brushes.LightGray, new PointF(textcirclewidth * xpos_scale_left_relative, textcirclethith * ypos_scale_left_relative), sf);                        //Draw text in the middle
+                        gr.DrawString(printcharacter, current_font, Brushes.LightGray, new PointF(textcirclewidth * xpos_scale_left_relative, textcircleheight * ypos_scale_left_relative), sf);                        //Draw text in the middle
 
                     }
                     current_font.Dispose();

@@ -60,22 +60,22 @@ namespace AcuVis2
             // ToArgb gives 0xAARRGGBB but GetPixel returns 0x00BBGGRR, so red and blue swap and
             // alpha drops. For example, red 0xFFFF0000 becomes 0x000000FF.
             int colrgb = ((bc & 0x00FF0000) >> 16) | (bc & 0x0000FF00) | ((bc & 0x000000FF) << 16);
-            int em = e.ClipRectangle.Top + e.ClipRectangle.Height;
+            int yEnd = e.ClipRectangle.Top + e.ClipRectangle.Height;
             // For each row, scan from the left edge to the first border pixel and paint everything
             // left of it in the surrounding colour, then mirror that width on the right. This
             // covers the square corners outside the outline.
-            for (int y = e.ClipRectangle.Top; y < em; y++)
+            for (int y = e.ClipRectangle.Top; y < yEnd; y++)
             {
                 int xx = e.ClipRectangle.X;
                 // The Graphics is locked while the HDC is held, so it has to be released before
                 // DrawLine.
                 IntPtr hdc = e.Graphics.GetHdc();
-                int em2 = xx + e.ClipRectangle.Width / 2+10;
+                int xEnd = xx + e.ClipRectangle.Width / 2+10;
                 try
                 {
                     // The scan stops at half the width plus 10. Rows with no border pixel, above
                     // and below the outline, get filled that far from each side.
-                    while (GetPixel(hdc, xx, y) != colrgb && xx < em2)
+                    while (GetPixel(hdc, xx, y) != colrgb && xx < xEnd)
                         xx++;
                 }
                 catch (Exception)
@@ -87,8 +87,8 @@ namespace AcuVis2
                 e.Graphics.DrawLine(background, e.ClipRectangle.X, y, xx, y );
 
                 int w=xx-e.ClipRectangle.X;
-                int em3 = e.ClipRectangle.X + e.ClipRectangle.Width;
-                e.Graphics.DrawLine(background, em3-w, y, em3, y);
+                int xRight = e.ClipRectangle.X + e.ClipRectangle.Width;
+                e.Graphics.DrawLine(background, xRight-w, y, xRight, y);
             }
             border.Dispose();
             background.Dispose();
